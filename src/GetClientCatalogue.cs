@@ -1,0 +1,175 @@
+using UnityEngine;
+using System.Collections;
+
+
+/// <summary>
+/// Downloads the catalogue JSON after a delay and adds one grid entry for each active client.
+/// </summary>
+public class GetClientCatalogue : MonoBehaviour
+{
+
+	public GameObject clientCatloguePrefab;
+	public GameObject CLientGrid;
+	public GameObject waitSpinner;
+	public GameObject spinnerHolder;
+	
+	private WWW wwwGetClientFile;
+	private bool isDownloadActive;
+	private GameObject currentWaitSpinner;
+	private GlobalVariableInterScene globalVariableInterScene;
+	public float waitBeforeFetch = 3f;
+
+	// Use this for initialization
+void Start () 
+	{
+		Resources.UnloadUnusedAssets();
+		System.GC.Collect();
+		Application.backgroundLoadingPriority = ThreadPriority.Low;
+		
+		GameObject globalVariableGameObject = GameObject.Find("GlobalVariableGameObject");
+		
+		// Throws if GlobalVariableGameObject is missing from the scene.
+		globalVariableInterScene = globalVariableGameObject.GetComponent<GlobalVariableInterScene>();
+		ShowHideObject(waitSpinner,true);
+
+		
+		StartCoroutine("WaitForScreenShot"); 
+		
+		
+	}
+	
+	IEnumerator WaitForScreenShot()
+	{
+        yield return new WaitForSeconds(waitBeforeFetch);
+		LoadARClient();
+	}
+	
+	private void LoadARClient()
+	{
+		// An empty catalogue URL just hides the spinner and leaves the list empty.
+		if(!globalVariableInterScene.getClientCatalogueJSON().Equals(string.Empty))
+		{
+			wwwGetClientFile = new WWW (globalVariableInterScene.getClientCatalogueJSON());
+			isDownloadActive = true;
+		}
+		else
+			ShowHideObject(waitSpinner,  false);
+	}
+	
+	
+	// Update is called once per frame
+void Update () 
+	{
+		if (isDownloadActive) 
+		{
+			DownloadClientCatalogue();
+		}
+	}
+	
+	void Awake()
+	{
+		Resources.UnloadUnusedAssets();
+		System.GC.Collect();
+	}
+	
+	private void 
+		DownloadClientCatalogue()
+	{
+		if(wwwGetClientFile != null)
+		{
+			if (wwwGetClientFile.error == null && wwwGetClientFile.isDone) 
+			{	 
+				Debug.Log ("URL:-" + wwwGetClientFile.url + " ,Progress:- " + wwwGetClientFile.progress);
+				ParseClient(wwwGetClientFile.text);
+				wwwGetClientFile = null;
+				isDownloadActive = false;
+			} 
+			else if (wwwGetClientFile.error != null)
+			{
+				wwwGetClientFile = null;
+				isDownloadActive = false;
+			}
+		}
+	}
+	
+	
+
+	
+	private void 
+		ParseClient(string str)
+	{
+
+		try
+		{
+		JSON json = new JSON();
+		json.serialized = str;
+		ClientCatalogueJSONParser[] Nparser = ClientCatalogueJSONParser.Array(json.ToArray<JSON>("clientCatalogue"));
+		foreach(ClientCatalogueJSONParser nParser in Nparser)
+		{
+			if(nParser.getIsActive())
+			{
+				
+				AddClientList(nParser);
+			}
+		}
+	}catch(System.Exception e)
+		{
+			ErrorMsg.New("JSON parsing", e.Message);
+		}
+	}
+	
+	
+	private void 
+		AddClientList(ClientCatalogueJSONParser nParser)
+	{
+		// The prefab itself is filled with details before NGUITools.AddChild copies it, so each
+		// child keeps its own client's values.
+		ClientCatalogueSelection clientCatSelection = clientCatloguePrefab.GetComponent<ClientCatalogueSelection>();
+		
+		// A client named "Default" is shown as XPLOAR.
+		clientCatSelection.setClientDetails ( nParser.getAccessKey(), nParser.getSecreteKey(), (nParser.getClientName().Equals("Default"))?"XPLOAR":nParser.getClientName(),
+			nParser.getLogoUrl(), nParser.getEnableMyTheme(), nParser.getAndroidPortraitl(), nParser.getIpadPortrait(), 
+			nParser.getIphonePortrait(), nParser.getTargetFileUrl(), nParser.getClientID() );
+		
+		NGUITools.AddChild(CLientGrid, clientCatloguePrefab);
+
+		UIGrid drwaGrip = CLientGrid.GetComponent<UIGrid>();
+		drwaGrip.Reposition();
+		// Setting repositionNow asks NGUI to lay the grid out again later, so entries added after
+		// this one are also placed.
+		drwaGrip.repositionNow =true;
+		
+
+		ShowHideObject(waitSpinner, false);
+	}
+	
+		
+	private void 
+		waitSpinnerActivate(bool activate)
+	{
+		if(waitSpinner != null)
+			ShowHideObject(waitSpinner, activate);
+		else
+			Debug.Log ("Spinner NOT Found");
+	}
+	
+	
+	
+	private void ShowHideObject(GameObject AugmentationObject, bool isSetAcivate)
+	{
+		if(AugmentationObject != null)
+		{
+			if(isSetAcivate)
+				currentWaitSpinner = NGUITools.AddChild(spinnerHolder, waitSpinner);
+			else
+			{
+				if(currentWaitSpinner !=null)
+				{
+					// Only the latest spinner is tracked. Any earlier spinner is left in place.
+					DestroyImmediate(currentWaitSpinner.gameObject);
+				}
+
+			}
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System.Collections;
+using System.Collections.Generic;
+
+
+public static class MiniJsonExtensions
+{
+	public static string toJson( this Hashtable obj )
+	{
+		return MiniJSON.jsonEncode( obj );
+	}
+
+
+	public static string toJson( this Dictionary<string,string> obj )
+	{
+		return MiniJSON.jsonEncode( obj );
+	}
+
+
+	public static ArrayList arrayListFromJson( this string json )
+	{
+		// Returns null when the text parses to something other than a JSON array, since "as"
+		// yields null instead of throwing.
+		return MiniJSON.jsonDecode( json ) as ArrayList;
+	}
+
+
+	public static Hashtable hashtableFromJson( this string json )
+	{
+		// Returns null when the top-level JSON value is not an object.
+		return MiniJSON.jsonDecode( json ) as Hashtable;
+	}
+
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Vuforia;
+
+/// <summary>
+/// Sorts recognised words into reading order: by x on the same line, otherwise by y.
+/// </summary>
+public class ObbComparison: Comparer<WordResult>
+{
+	public override int Compare (WordResult x, WordResult y)
+	{
+		var xBox = x.Obb;
+		var yBox = y.Obb;
+		
+		// This is the midpoint of both centres. If it falls inside y's vertical span, the two
+		// words count as one line.
+		var xCenter = (xBox.Center + yBox.Center) * 0.5f;
+		
+		var yMax = yBox.Center + yBox.HalfExtents;
+		var yMin = yBox.Center - yBox.HalfExtents;
+		
+		// Same line split into left and right
+		if (xCenter.y < yMax.y && xCenter.y > yMin.y)
+			return CompareX (xBox, yBox);
+		
+		return CompareY (xBox, yBox);
+	}
+	
+	private static int CompareX(OrientedBoundingBox box1, OrientedBoundingBox box2)
+	{
+		// Never returns 0, so equal centres give -1 in both directions.
+		return box1.Center.x > box2.Center.x ? 1 : -1;
+	}
+	
+	private static int CompareY(OrientedBoundingBox box1, OrientedBoundingBox box2)
+	{
+		return box1.Center.y > box2.Center.y ? 1 : -1;
+	}
+}

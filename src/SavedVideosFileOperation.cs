@@ -1,0 +1,208 @@
+using UnityEngine;
+using System.Text;
+using System.Collections.Generic;
+using System.Collections;
+using System;
+using System.IO;
+
+/// <summary>
+/// Adds entries to the saved-videos JSON file and rewrites it; it shares its file name and header
+/// with GetSavedVideos.
+/// </summary>
+public class SavedVideosFileOperation : MonoBehaviour
+{
+
+    string fileName = "savedVideos";
+    private string JSON_HEADER = "savedVideosDetails";
+    string deviceSavedVideosPath;
+    WWW wwwGetAdminFile;
+    bool isDownloadActive;
+    SavedVideoParser mParser;
+    bool isFoundDuplicate;
+
+    private static SavedVideosFileOperation saveVideoDetails = null;
+
+    public static SavedVideosFileOperation getInstance()
+    {
+        if (saveVideoDetails == null)
+        {
+            // A MonoBehaviour created with new has no GameObject, so Unity never calls this
+            // instance's Update, and an append that waits on the asynchronous read would not
+            // finish through it.
+            saveVideoDetails = new SavedVideosFileOperation();
+        }
+        return saveVideoDetails;
+    }
+
+    // Use this for initialization
+    void Start()
+	{
+        
+    }
+	
+	// Update is called once per frame
+	void Update()
+	{
+        if (isDownloadActive)
+        {
+            GetVideoDetailsFromFile();
+        }
+    }
+
+    public void WriteVideosToFile(string videoUrl, string savedTextureUrl, bool isSaveToDevice, string targetName, string clientName)
+    {
+        JSON jsonInfo = new JSON();
+        
+        // If the file exists, the new entry is stored in mParser and merged after the file has
+        // been read asynchronously. Otherwise a one-item array is written straight away.
+        if (CheckFileInPersistant(fileName))
+        {
+            try
+            {
+                // The entry is written into the JSON and read back to get the mParser instance
+                // that is compared and appended later. A second call before the read finishes
+                // replaces mParser.
+                jsonInfo[JSON_HEADER] = (JSON)new SavedVideoParser(videoUrl, savedTextureUrl, isSaveToDevice, targetName, clientName);
+                Debug.Log("asdasd:- " + jsonInfo.serialized);
+                SavedVideoParser jsonParser = (SavedVideoParser)jsonInfo.ToJSON(JSON_HEADER);
+                mParser = jsonParser;
+            }
+            catch (Exception e)
+            {
+                ErrorMsg.New("JSON parsing", e.Message);
+            }
+            wwwGetAdminFile = new WWW("file://" + Application.persistentDataPath + "/" + fileName);
+            isDownloadActive = true;
+
+        }
+        else
+        {
+            jsonInfo[JSON_HEADER] = new JSON[] { (JSON)new SavedVideoParser(videoUrl, savedTextureUrl, isSaveToDevice, targetName, clientName) };
+           WriteVideoDetailsToFie(jsonInfo);
+        }
+
+        
+    }
+
+    void GetVideoDetailsFromFile()
+    {
+        if (wwwGetAdminFile != null)
+        {
+            if (wwwGetAdminFile.error == null && wwwGetAdminFile.isDone)
+            {
+                Debug.Log("URL:-" + wwwGetAdminFile.url + " ,Progress:- " + wwwGetAdminFile.progress);
+                AddVideoDetailsToFile(wwwGetAdminFile.text);
+                wwwGetAdminFile = null;
+                isDownloadActive = false;
+            }
+            else if (wwwGetAdminFile.error != null)
+            {
+                wwwGetAdminFile = null;
+                isDownloadActive = false;
+            }
+        }
+    }
+
+    //write Json to file
+    void WriteVideoDetailsToFie(JSON json)
+    {
+        try
+        {
+            Debug.Log("Writing :- " + json.serialized);
+            deviceSavedVideosPath = Application.persistentDataPath + "/" + fileName;
+            File.WriteAllBytes(deviceSavedVideosPath, Encoding.UTF8.GetBytes(json.serialized));
+        }
+        catch (Exception e) { Debug.Log("Erro Writing JSON to File:- " + e.Message); }
+
+    }
+
+    //reading data from file, adding additional data and writing into file
+    void AddVideoDetailsToFile(string strVideo)
+    {
+        isFoundDuplicate = false;
+        ArrayList alVideo= ParseVideo(strVideo);
+        foreach (object obj in alVideo)
+        {
+            SavedVideoParser parser = (SavedVideoParser)obj;
+            // Entries count as duplicates when their texture URLs match, so two videos with the
+            // same thumbnail URL keep only the first one.
+            if (parser.getTextureUrl().Equals(mParser.getTextureUrl()))
+            {
+                isFoundDuplicate = true;
+                Debug.Log("Duplicate Entry :" + parser.getTextureUrl());
+                break;
+            } else {
+                Debug.Log("GOt this :" + parser.getTextureUrl());
+            }
+        }
+        
+            if (!isFoundDuplicate)
+            {
+            Debug.Log("Adding new Entry.");
+                alVideo.Add(mParser);
+            }
+            // The whole file is rewritten from the merged list rather than appended to.
+            SavedVideoParser[] strParser = new SavedVideoParser[alVideo.Count];
+            alVideo.CopyTo(strParser);
+            JSON jsonArray = SavedVideoParser.toJSON(strParser);
+            Debug.Log("JSON dsfsdf :- " + jsonArray.serialized);
+            WriteVideoDetailsToFie(jsonArray);
+       
+      
+
+        
+    }
+
+    //Remove items from adding the array list
+    public void DeleteVideoDetailsFromFile(ArrayList SavedVideoParserArrayList)
+    {
+        // The given list replaces the entire file, so the caller must pass every entry that should
+        // remain.
+        SavedVideoParser[] strParser = new SavedVideoParser[SavedVideoParserArrayList.Count];
+        SavedVideoParserArrayList.CopyTo(strParser);
+        JSON jsonArray = SavedVideoParser.toJSON(strParser);
+        Debug.Log("JSON DeleteVideoDetailsFromFile :- " + jsonArray.serialized);
+        WriteVideoDetailsToFie(jsonArray);
+    }
+
+    ArrayList ParseVideo(string str)
+    {
+        ArrayList arrayListVideo = new ArrayList();
+        JSON j = new JSON();
+        j.serialized = str;
+
+        SavedVideoParser[] videoArray = null;
+        try
+        {
+            JSON[] jsonArray = j.ToArray<JSON>(JSON_HEADER);
+            videoArray = SavedVideoParser.Array(jsonArray);
+            foreach (SavedVideoParser parser in videoArray)
+            {
+                arrayListVideo.Add(parser);
+            }
+            
+            
+        }
+        catch (Exception e)
+        {
+            ErrorMsg.New("JSON parsing", e.Message);
+        }
+        return arrayListVideo;
+    }
+
+    bool CheckFileInPersistant(string fileName)
+    {
+        string tempFileName = Application.persistentDataPath + "/" + fileName;
+        if (File.Exists(tempFileName))
+        {
+            return true;
+        }
+        else
+        {
+            return false;
+        }
+    }
+    void ReadVideoDetailsToArray(string str)
+    {
+    }
+}

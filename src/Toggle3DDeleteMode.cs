@@ -1,0 +1,124 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+public class Toggle3DDeleteMode : MonoBehaviour
+{
+	public GameObject DoneButton;
+	public UILabel DeleteModeButton;
+	public GameObject threeDGrid;
+	
+	private static Toggle3DDeleteMode save3DDetails = null;
+	
+	public static Toggle3DDeleteMode getInstance ()
+	{
+		if (save3DDetails == null) {
+			save3DDetails = new Toggle3DDeleteMode ();
+		}
+		
+		return save3DDetails;
+	}
+
+	
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		// Set every frame from the shared edit flag, so the buttons follow it whichever script
+		// changes it.
+		if (GlobalVariables.getInstance().getIsVideoCheckEnable()){
+			NGUITools.SetActive(DoneButton,true);
+			DeleteModeButton.text="Cancel";
+		}else{
+			NGUITools.SetActive(DoneButton,false);
+			DeleteModeButton.text="Delete";
+		}
+	}
+	public void ClickedDelete(){
+		if (GlobalVariables.getInstance().getIsVideoCheckEnable()){
+			GlobalVariables.getInstance().setIsVideoCheckEnable(false);
+		}else{
+			GlobalVariables.getInstance().setIsVideoCheckEnable(true);
+		}
+	}
+	
+	
+	public void ClickedDone ()
+	{
+		Debug.Log("Done Deleteting the 3D");
+		// The grid is cleared while edit mode is still on, and only then does edit mode end.
+		ClearGrid ();
+		GlobalVariables.getInstance().setIsVideoCheckEnable(false);
+	}
+	private void ClearGrid ()
+	{
+		List<GameObject> tDeletedSavedVideoList = new List<GameObject> ();
+		UIGrid grid = threeDGrid.GetComponent<UIGrid> ();
+		ArrayList myList=new ArrayList();
+		int Childcount=0;
+		foreach (Transform child in grid.transform) {
+			Childcount++;
+			Debug.Log("Insstance id:- "+ child.gameObject.GetInstanceID());
+			Single3DObject savedVideo = child.gameObject.GetComponent<Single3DObject> ();
+			// Children whose id is in the shared delete list lose their bundle and thumbnail
+			// files; every other child is rebuilt into a record entry.
+			if (GlobalVariables.getInstance().GetSaved3D().Exists(x => x == savedVideo.uniqueID)) {
+				string tName = savedVideo.GetTargetName () + ".android.unity3d";
+
+				CheckDeleteFileInPersistant (tName);
+				CheckDeleteFileInPersistant (savedVideo.GetTargetName () + ".png");
+				tDeletedSavedVideoList.Add (child.gameObject);
+				
+			}else{
+				Saved3DParser mVideoData=new Saved3DParser("3D",savedVideo.GetTargetName(),savedVideo.GetBundleUrl(),savedVideo.GetAssetName(),"Toggle3DDeleteode","Toggle3DDeleteode",savedVideo.GetClassName(),1,savedVideo.GetImageUrl(),string.Empty,string.Empty,savedVideo.GetPosition(),savedVideo.GetScale(),savedVideo.GetRotation(),savedVideo.GetSavedScale());
+				myList.Add(mVideoData);
+			}
+			
+		}
+		// With nothing kept the record is not rewritten here; it is removed below instead.
+		if (myList.Count > 0) {
+			Saved3DFileOperation.getInstance().DeleteSaved3DFromFile(myList);
+		}
+		if (tDeletedSavedVideoList.Count > 0) {
+			for (int i = tDeletedSavedVideoList.Count - 1; i >= 0; i--) {
+				// Detached first so the Reposition below, in the same frame, lays out only the
+				// remaining cards.
+				tDeletedSavedVideoList [i].transform.parent = null;
+				NGUITools.Destroy (tDeletedSavedVideoList [i].gameObject);
+				tDeletedSavedVideoList [i] = null;
+			}
+		}
+		// An empty kept list means every card was deleted, so the record file itself goes.
+		if (tDeletedSavedVideoList.Count==Childcount&&myList.Count==0) {
+			Debug.Log("All 3D deleted");
+			CheckDeleteFileInPersistant ("saved3D");
+		}
+		grid.Reposition ();
+		grid.repositionNow = true;
+		
+	}
+
+	private void CheckDeleteFileInPersistant (string fileName)
+	{
+		string tDetailsPath = Application.persistentDataPath + "/" + fileName;
+		Debug.Log("Deleting File:- "+tDetailsPath);
+		
+		// A missing file is skipped; an IOException is logged and not rethrown.
+		if (File.Exists (tDetailsPath)) {
+			
+			try {
+				File.Delete (tDetailsPath);
+			} catch (IOException e) {
+				Debug.Log ("Error:- " + e.Message);
+				Debug.Log ("Error Deleting file:- " + tDetailsPath);
+			}
+		}
+		
+		
+	}
+}

@@ -1,0 +1,149 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Collections;
+using System.IO;
+
+/// <summary>
+/// Switches the grid between normal and delete mode and removes the selected rows, their files and
+/// their entries.
+/// </summary>
+public class ToggleVideoDeleteMode : MonoBehaviour
+{
+    public UILabel DeleteModeButton;
+    public GameObject DoneButton, videoGrid;
+    
+    private static ToggleVideoDeleteMode saveVideoDetails = null;
+
+    public static ToggleVideoDeleteMode getInstance()
+    {
+        if (saveVideoDetails == null)
+        {
+            saveVideoDetails = new ToggleVideoDeleteMode();
+        }
+        return saveVideoDetails;
+    }
+
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+	
+	// Update is called once per frame
+	void Update()
+	{
+        // Labels are refreshed every frame from the global flag, so they stay in step with any
+        // other code that changes it.
+        if (GlobalVariables.getInstance().getIsVideoCheckEnable())
+        {
+            NGUITools.SetActive(DoneButton, true);
+            DeleteModeButton.text = "Cancel";
+        }
+        else
+        {
+            NGUITools.SetActive(DoneButton, false);
+            DeleteModeButton.text = "Delete";
+        }
+    }
+    //clicked delete button, enter edit mode
+    public void ClickedDelete()
+    {
+        if (GlobalVariables.getInstance().getIsVideoCheckEnable())
+        {
+            GlobalVariables.getInstance().setIsVideoCheckEnable(false);
+        }
+        else
+        {
+            GlobalVariables.getInstance().setIsVideoCheckEnable(true);
+        }
+    }
+    //click on Done button, finishing deleting the videos
+    public void ClickedDone()
+    {
+        Debug.Log("Done Deleteting the Videos");
+        ClearGrid();
+        GlobalVariables.getInstance().setIsVideoCheckEnable(false);
+    }
+
+    void ClearGrid()
+    {
+
+        List<GameObject> tempGameList = new List<GameObject>();
+
+        UIGrid ui = videoGrid.GetComponent<UIGrid>();
+        
+        ArrayList savedVideoArrayAfterDelete = new ArrayList();
+        int transformchildCount = 0;
+        
+        foreach (Transform child in ui.transform)
+        {
+            transformchildCount++;
+            Debug.Log("Insstance id:- " + child.gameObject.GetInstanceID());
+            GameObject go = child.Find("VideoImage").gameObject;
+            PlaySavedVideos sVP = go.GetComponent<PlaySavedVideos>();
+            if(GlobalVariables.getInstance().GetSavedVideos().Exists(x => x == sVP.uniqueID))
+            {
+                // Both .m4v and .mp4 are tried because the stored extension comes from the source
+                // URL.
+                CheckDeleteFileInPersistant(sVP.GetTargetName() + ".m4v");
+                CheckDeleteFileInPersistant(sVP.GetTargetName() + ".mp4");
+                CheckDeleteFileInPersistant(sVP.GetTargetName() + ".png");
+                tempGameList.Add(child.gameObject);
+                
+            }
+            else
+            {
+                SavedVideoParser tempSavedVideoParserDel = new SavedVideoParser(sVP.GetVideoUrl(), sVP.GetTextureUrl(), sVP.GetIsVideoDownloaded(), sVP.GetTargetName(), sVP.GetClientName());
+                savedVideoArrayAfterDelete.Add(tempSavedVideoParserDel);
+            }
+        }
+        
+        // When every row is deleted, the list is empty and the file is removed below rather than
+        // rewritten.
+        if (savedVideoArrayAfterDelete.Count > 0)
+        {
+            SavedVideosFileOperation.getInstance().DeleteVideoDetailsFromFile(savedVideoArrayAfterDelete);
+        }
+        
+        
+        if (tempGameList.Count > 0)
+        {
+            // Unparenting first takes the row out of the grid before Reposition runs, since
+            // destruction is deferred.
+            for (int i = tempGameList.Count - 1; i >= 0; i--)
+            {
+                tempGameList[i].transform.parent = null;
+                NGUITools.Destroy(tempGameList[i].gameObject);
+                tempGameList[i] = null;
+            }
+            
+        }
+        
+        if(tempGameList.Count == transformchildCount && savedVideoArrayAfterDelete.Count==0)
+        {
+            Debug.Log("All Videos deleted");
+            CheckDeleteFileInPersistant("savedVideos");
+        }
+        ui.Reposition();
+        ui.repositionNow = true;
+    }
+
+    void CheckDeleteFileInPersistant(string fileName)
+    {
+        string tempFileName = Application.persistentDataPath + "/" + fileName;
+        if (File.Exists(tempFileName))
+        {
+            try
+            {
+                File.Delete(tempFileName);
+            }
+            catch (IOException err)
+            {
+                Debug.Log("Error:- " + err.Message);
+                Debug.Log("Error Deleting file:- " + tempFileName);
+            }
+        }
+    }
+    
+}

@@ -1,0 +1,126 @@
+using System;
+using UnityEngine;
+using Vuforia;
+public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
+{
+	private TrackableBehaviour mTrackableBehaviour;
+
+	private bool mHasBeenFound;
+
+	private bool mLostTracking;
+
+	private float mSecondsSinceLost;
+
+	public TrackableEventHandler()
+	{
+	}
+
+	private void Start()
+	{
+		this.mTrackableBehaviour = base.GetComponent<TrackableBehaviour>();
+		if (this.mTrackableBehaviour)
+		{
+			this.mTrackableBehaviour.RegisterTrackableEventHandler(this);
+		}
+		this.OnTrackingLost();
+	}
+
+	private void Update()
+	{
+		if (this.mHasBeenFound && this.mLostTracking)
+		{
+			if (this.mSecondsSinceLost > 2f)
+			{
+				VideoPlaybackBehaviour componentInChildren = base.GetComponentInChildren<VideoPlaybackBehaviour>();
+				if (componentInChildren != null && componentInChildren.CurrentState == VideoPlayerHelper.MediaState.PLAYING)
+				{
+					componentInChildren.VideoPlayer.Pause();
+				}
+				this.mLostTracking = false;
+			}
+			this.mSecondsSinceLost += Time.deltaTime;
+		}
+	}
+
+	public void OnTrackableStateChanged(TrackableBehaviour.Status previousStatus, TrackableBehaviour.Status newStatus)
+	{
+		if (newStatus == TrackableBehaviour.Status.DETECTED || newStatus == TrackableBehaviour.Status.TRACKED)
+		{
+			this.OnTrackingFound();
+		}
+		else
+		{
+			this.OnTrackingLost();
+		}
+	}
+
+	private void OnTrackingFound()
+	{
+		Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
+		Collider[] componentsInChildren2 = base.GetComponentsInChildren<Collider>();
+		Renderer[] array = componentsInChildren;
+		for (int i = 0; i < array.Length; i++)
+		{
+			Renderer renderer = array[i];
+			renderer.enabled = true;
+		}
+		Collider[] array2 = componentsInChildren2;
+		for (int j = 0; j < array2.Length; j++)
+		{
+			Collider collider = array2[j];
+			collider.enabled = true;
+		}
+		Debug.Log("Trackable " + this.mTrackableBehaviour.TrackableName + " found");
+		VideoPlaybackBehaviour componentInChildren = base.GetComponentInChildren<VideoPlaybackBehaviour>();
+		if (componentInChildren != null && componentInChildren.AutoPlay && componentInChildren.VideoPlayer.IsPlayableOnTexture())
+		{
+			VideoPlayerHelper.MediaState status = componentInChildren.VideoPlayer.GetStatus();
+			if (status == VideoPlayerHelper.MediaState.PAUSED || status == VideoPlayerHelper.MediaState.READY || status == VideoPlayerHelper.MediaState.STOPPED)
+			{
+				this.PauseOtherVideos(componentInChildren);
+				componentInChildren.VideoPlayer.Play(false, componentInChildren.VideoPlayer.GetCurrentPosition());
+			}
+			else if (status == VideoPlayerHelper.MediaState.REACHED_END)
+			{
+				this.PauseOtherVideos(componentInChildren);
+				componentInChildren.VideoPlayer.Play(false, 0f);
+			}
+		}
+		this.mHasBeenFound = true;
+		this.mLostTracking = false;
+	}
+
+	private void OnTrackingLost()
+	{
+		Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
+		Collider[] componentsInChildren2 = base.GetComponentsInChildren<Collider>();
+		Renderer[] array = componentsInChildren;
+		for (int i = 0; i < array.Length; i++)
+		{
+			Renderer renderer = array[i];
+			renderer.enabled = false;
+		}
+		Collider[] array2 = componentsInChildren2;
+		for (int j = 0; j < array2.Length; j++)
+		{
+			Collider collider = array2[j];
+			collider.enabled = false;
+		}
+		Debug.Log("Trackable " + this.mTrackableBehaviour.TrackableName + " lost");
+		this.mLostTracking = true;
+		this.mSecondsSinceLost = 0f;
+	}
+
+	private void PauseOtherVideos(VideoPlaybackBehaviour currentVideo)
+	{
+		VideoPlaybackBehaviour[] array = (VideoPlaybackBehaviour[])UnityEngine.Object.FindObjectsOfType(typeof(VideoPlaybackBehaviour));
+		for (int i = 0; i < array.Length; i++)
+		{
+			VideoPlaybackBehaviour videoPlaybackBehaviour = array[i];
+			if (videoPlaybackBehaviour != currentVideo && videoPlaybackBehaviour.CurrentState == VideoPlayerHelper.MediaState.PLAYING)
+			{
+				videoPlaybackBehaviour.VideoPlayer.Pause();
+			}
+		}
+	}
+}
