@@ -65,7 +65,7 @@ public class ContentManager : MonoBehaviour {
 	private float mSecondsSinceLost;
 	private WWW imgfile;
 	private bool isWaitActive = false;
-	private VideoPlaybackBehaviour playbackBehaviour;
+	private VideoPlayerGlobal playbackBehaviour;
 	private WWW wwwGetSavedVideoFile;
 	private bool isSavedVideoDownloadActive = false;
 	private SavedVideoParser mParser;
@@ -312,7 +312,7 @@ public class ContentManager : MonoBehaviour {
 		mHasBeenFound = true;
 		mLostTracking = false;
 		
-		VideoPlaybackBehaviour playbackBehaviour = (VideoPlaybackBehaviour)UnityEngine.Object.FindObjectOfType(typeof(VideoPlaybackBehaviour));
+		VideoPlayerGlobal playbackBehaviour = (VideoPlayerGlobal)UnityEngine.Object.FindObjectOfType(typeof(VideoPlayerGlobal));
 		if (playbackBehaviour != null && playbackBehaviour.AutoPlay == true)
 		{
 			playbackBehaviour.VideoPlayer.Play(true, 0);
@@ -711,9 +711,9 @@ public class ContentManager : MonoBehaviour {
 		}
 	}
 	
-	private void PauseOtherVideos(VideoPlaybackBehaviour currentVideo)
+	private void PauseOtherVideos(VideoPlayerGlobal currentVideo)
 	{
-        VideoPlaybackBehaviour[] videoPlaybackBehaviours = (VideoPlaybackBehaviour[])UnityEngine.Object.FindObjectsOfType(typeof(VideoPlaybackBehaviour));
+        VideoPlayerGlobal[] videoPlaybackBehaviours = (VideoPlayerGlobal[])UnityEngine.Object.FindObjectsOfType(typeof(VideoPlayerGlobal));
 		for (int i = 0; i < videoPlaybackBehaviours.Length; i++)
 		{
 			if (videoPlaybackBehaviours[i] != currentVideo && videoPlaybackBehaviours[i].CurrentState == VideoPlayerHelper.MediaState.PLAYING)
@@ -734,7 +734,7 @@ public class ContentManager : MonoBehaviour {
 		isWaitActive = false;
 		NGUITools.SetActive(panelDownloadProgress,false);
 
-		playbackBehaviour = videoGameObject.GetComponent<VideoPlaybackBehaviour>();
+		playbackBehaviour = videoGameObject.GetComponent<VideoPlayerGlobal>();
 		StartCoroutine(LoadTextures(targetClass.getTargetName() + ".png", playbackBehaviour, targetClass));
 		
 	}
@@ -748,7 +748,7 @@ public class ContentManager : MonoBehaviour {
 		InitDownlodProcess(targetClass.getTextureUrl(),targetClass.getTargetName()+".png", ARState.VIDEO_TEXTURE_DONE);
 	}
 	
-	IEnumerator LoadTextures(string fileName,VideoPlaybackBehaviour playbackBehaviour,CloudTargetClass targetClass)
+	IEnumerator LoadTextures(string fileName,VideoPlayerGlobal playbackBehaviour,CloudTargetClass targetClass)
 	{
 		if(CheckFileInPersistant(fileName)){
 			print("LoadTextures Path: file://" + persistantPath + fileName);

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using AllInOneParser.SlideShowARClass;
+using static AllInOneParser.SlideShowARClass;
 
 /// <summary>
 /// Holds one slide object per entry and advances through them every SlideDelay seconds while the

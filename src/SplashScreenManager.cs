@@ -68,7 +68,7 @@ public class SplashScreenManager : MonoBehaviour
 		this.deviceSplashScreenImagePath = Application.persistentDataPath + "/splashscreen_";
 		this.globalVariableInterScene = this.GlobalVariableGameObject.GetComponent<GlobalVariableInterScene>();
 		Application.backgroundLoadingPriority = ThreadPriority.Low;
-		this.GetAdminDetails();
+		base.StartCoroutine(this.WaitIfAndroidOS(0f));
 	}
 
 	private void OnGUI()

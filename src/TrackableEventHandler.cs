@@ -31,7 +31,7 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 		{
 			if (this.mSecondsSinceLost > 2f)
 			{
-				VideoPlaybackBehaviour componentInChildren = base.GetComponentInChildren<VideoPlaybackBehaviour>();
+				VideoPlayerGlobal componentInChildren = base.GetComponentInChildren<VideoPlayerGlobal>();
 				if (componentInChildren != null && componentInChildren.CurrentState == VideoPlayerHelper.MediaState.PLAYING)
 				{
 					componentInChildren.VideoPlayer.Pause();
@@ -71,7 +71,7 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 			collider.enabled = true;
 		}
 		Debug.Log("Trackable " + this.mTrackableBehaviour.TrackableName + " found");
-		VideoPlaybackBehaviour componentInChildren = base.GetComponentInChildren<VideoPlaybackBehaviour>();
+		VideoPlayerGlobal componentInChildren = base.GetComponentInChildren<VideoPlayerGlobal>();
 		if (componentInChildren != null && componentInChildren.AutoPlay && componentInChildren.VideoPlayer.IsPlayableOnTexture())
 		{
 			VideoPlayerHelper.MediaState status = componentInChildren.VideoPlayer.GetStatus();
@@ -111,12 +111,12 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 		this.mSecondsSinceLost = 0f;
 	}
 
-	private void PauseOtherVideos(VideoPlaybackBehaviour currentVideo)
+	private void PauseOtherVideos(VideoPlayerGlobal currentVideo)
 	{
-		VideoPlaybackBehaviour[] array = (VideoPlaybackBehaviour[])UnityEngine.Object.FindObjectsOfType(typeof(VideoPlaybackBehaviour));
+		VideoPlayerGlobal[] array = (VideoPlayerGlobal[])UnityEngine.Object.FindObjectsOfType(typeof(VideoPlayerGlobal));
 		for (int i = 0; i < array.Length; i++)
 		{
-			VideoPlaybackBehaviour videoPlaybackBehaviour = array[i];
+			VideoPlayerGlobal videoPlaybackBehaviour = array[i];
 			if (videoPlaybackBehaviour != currentVideo && videoPlaybackBehaviour.CurrentState == VideoPlayerHelper.MediaState.PLAYING)
 			{
 				videoPlaybackBehaviour.VideoPlayer.Pause();
