@@ -11,8 +11,8 @@ using System.Text.Json;
 /// <summary>
 /// One JSON object. Values are kept as string, bool, int, long, float, double, JSON, JSON[],
 /// string[], object[] or null, in the order their keys were first set. Missing keys read as
-/// defaults ("" / false / 0 / an empty JSON / an empty array), so optional parts of a record can
-/// be left out.
+/// defaults ("" / false / 0 / an empty JSON), so optional parts of a record can be left out; a
+/// missing array reads as null, so a list that a record must have fails where it is used.
 /// </summary>
 public class JSON
 {
@@ -87,7 +87,7 @@ public class JSON
 	{
 		object value = this[key];
 		if (value == null)
-			return new T[0];
+			return null;
 		if (!(value is Array array))
 			throw new InvalidCastException("JSON key '" + key + "' is not an array");
 		T[] result = new T[array.Length];
