@@ -116,10 +116,7 @@ public class TargetARParser
 		gameOBJ.transform.localScale = locallScae;
 		gameOBJ.transform.rotation = rotation;
 
-		// The saved-scale value is carried in the transform's localPosition rather than in a
-		// field; getSavedScale and the JSON writer both read it back from there, so this line and
-		// those reads must stay in step.
-		gameOBJ.transform.localPosition = savedScale;
+		this.SavedScale = savedScale;
 
 
 }
@@ -302,13 +299,12 @@ public class TargetARParser
         return new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
     }
 	/// <summary>
-	/// Returns the transform's localPosition, where the constructor stored the saved-scale value;
-	/// falls back to (0.1, 0.1, 0.1).
+	/// Returns the saved scale; falls back to (0.1, 0.1, 0.1) when there is no live GameObject.
 	/// </summary>
 	public Vector3 getSavedScale()
 	{
 		if (gameOBJ != null) {
-			return gameOBJ.transform.localPosition;
+			return SavedScale;
 		}
 		return new Vector3(0.1f, 0.1f, 0.1f);
 	}
@@ -359,7 +355,7 @@ public class TargetARParser
         threeD_details[THREE_D_POSITION] = (JSON)value.gameOBJ.transform.position;
         threeD_details[THREE_D_ROTATION] = (JSON)value.gameOBJ.transform.rotation;
         threeD_details[THREE_D_SCALE] = (JSON)value.gameOBJ.transform.localScale;
-		threeD_details[THREE_D_SCALE_SAVED] = (JSON)value.gameOBJ.transform.localPosition;
+		threeD_details[THREE_D_SCALE_SAVED] = (JSON)value.SavedScale;
 		json[THREE_D_DETAILS] = threeD_details;
 
 		json[SHOW_FACEBOOK] = value.ShowFacebook;
