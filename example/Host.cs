@@ -120,20 +120,26 @@ namespace Example
 			Frames(1);
 		}
 
-		/// <summary>An inspector-wired call: the method on the object's components, the argument converted to its type.</summary>
+		/// <summary>An inspector-wired call: the method on the object's components, the argument converted to its type
+		/// (for a method of several parameters, one word each; of overloads, the first the words fit).</summary>
 		public void Call(string path, string method, string arg)
 		{
 			GameObject go = Find(path);
 			bool called = false;
 			foreach (Component c in go.GetComponents())
 			{
-				MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (m == null) continue;
-				ParameterInfo[] ps = m.GetParameters();
-				object[] args = ps.Length == 0 ? null
-					: new[] { Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) };
-				if (m.Invoke(c, args) is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
-				called = true;
+				foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == method))
+				{
+					ParameterInfo[] ps = m.GetParameters();
+					string[] words = ps.Length > 1 ? (arg ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries) : new[] { arg };
+					if (ps.Length > 1 && words.Length != ps.Length) continue;
+					object[] args;
+					try { args = ps.Select((p, i) => Convert.ChangeType(words[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray(); }
+					catch (FormatException) when (ps.Length > 1) { continue; }
+					if (m.Invoke(c, ps.Length == 0 ? null : args) is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+					called = true;
+					break;
+				}
 			}
 			if (!called) Engine.Print("no method " + method + " on " + path);
 			Frames(1);
