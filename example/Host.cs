@@ -241,6 +241,7 @@ namespace Example
 				};
 				if (what != null) sb.Append("  [").Append(what).Append(']');
 			}
+			if (t.localEulerAngles != Vector3.zero) sb.Append("  [rotation=").Append(t.localEulerAngles).Append(']');
 			sb.AppendLine();
 			foreach (Transform child in t) Describe(child, depth + 1, sb);
 		}
