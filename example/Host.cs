@@ -18,6 +18,8 @@ namespace Example
 	{
 		/// <summary>Real time slept after each frame, so downloads keep pace with game time.</summary>
 		public int FrameSleepMs = 1;
+		/// <summary>Real time a frame waits at most for running downloads, so they finish in about a frame.</summary>
+		public int DownloadWaitMs = 2000;
 
 		public Host(TextWriter output = null)
 		{
@@ -93,6 +95,7 @@ namespace Example
 			{
 				Engine.Frame();
 				if (FrameSleepMs > 0) Thread.Sleep(FrameSleepMs);
+				SpinWait.SpinUntil(() => !WWW.Downloading, DownloadWaitMs);
 			}
 		}
 

@@ -79,7 +79,7 @@ namespace Tests
 
 			Host.Execute("track found");
 			Assert.True(Host.RunUntil(() => show.currentIndex == 1, 5.5f));
-			Assert.True(File.Exists(Data("s31.png")));
+			Assert.True(Host.RunUntil(() => File.Exists(Data("s31.png")), 2));
 			Tap(320, 200);
 			Assert.Equal(2, show.currentIndex);
 			Tap(160, 200);

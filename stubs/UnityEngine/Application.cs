@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -176,6 +177,10 @@ namespace UnityEngine
 	{
 		static HttpClient client;
 		static string clientProxy;
+		static int inFlight;
+
+		/// <summary>True while any download is still running (the host lets them finish between frames).</summary>
+		public static bool Downloading => Volatile.Read(ref inFlight) > 0;
 		readonly Task task;
 		volatile float done;
 		byte[] data;
@@ -184,13 +189,18 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			task = Task.Run(() => Fetch(url));
+			Interlocked.Increment(ref inFlight);
+			task = Task.Run(async () =>
+			{
+				try { await Fetch(url); }
+				finally { Interlocked.Decrement(ref inFlight); }
+			});
 		}
 
 		public string url { get; }
 		public bool isDone => task.IsCompleted;
 		public float progress => isDone ? 1 : done;
-		public string error { get { Wait(); return failure; } }
+		public string error => isDone ? failure : null;
 		public byte[] bytes { get { Wait(); return data ?? new byte[0]; } }
 		public string text => Encoding.UTF8.GetString(bytes);
 		public AudioClip audioClip => new AudioClip { name = url };
