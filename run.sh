@@ -4,6 +4,6 @@
 # Type commands on standard input (show, frames N, wait S, click PATH, ..., quit).
 set -euo pipefail
 cd "$(dirname "$0")"
-dotnet build example/Host.csproj -v quiet -nologo >&2
+out=$(dotnet build example/Host.csproj -nologo 2>&1) || { echo "$out" >&2; exit 1; }
 export CONTENT_ROOT="${CONTENT_ROOT:-$PWD/stubs/content}"
 exec dotnet example/bin/Debug/net10.0/Host.dll "$@"
