@@ -172,7 +172,7 @@ namespace UnityEngine
 		public static float GetAxis(string axis) => axis == "Mouse X" ? current.mouseX : axis == "Mouse Y" ? current.mouseY : 0;
 	}
 
-	/// <summary>A download: starts at once and finishes in the background.</summary>
+	/// <summary>A download: starts at once and finishes in the background; a file:// read is done at once.</summary>
 	public class WWW
 	{
 		static HttpClient client;
@@ -190,11 +190,13 @@ namespace UnityEngine
 		{
 			this.url = url;
 			Interlocked.Increment(ref inFlight);
-			task = Task.Run(async () =>
-			{
-				try { await Fetch(url); }
-				finally { Interlocked.Decrement(ref inFlight); }
-			});
+			task = Run(url);
+		}
+
+		async Task Run(string address)
+		{
+			try { await Fetch(address); }
+			finally { Interlocked.Decrement(ref inFlight); }
 		}
 
 		public string url { get; }
@@ -235,7 +237,7 @@ namespace UnityEngine
 				{
 					string path = Uri.UnescapeDataString(address.Substring(7));
 					if (!File.Exists(path)) { failure = "Couldn't open file " + path; return; }
-					data = await File.ReadAllBytesAsync(path);
+					data = File.ReadAllBytes(path);
 					return;
 				}
 				using HttpResponseMessage response = await Client().GetAsync(address, HttpCompletionOption.ResponseHeadersRead);
