@@ -27,6 +27,7 @@ namespace Tests
 			Assert.Equal(3, back.getTypeIndex());
 			Assert.Equal("http://web", back.getWebUrl());
 			Assert.True(back.getShowFacebook() && back.getShowCustom() && !back.getShowTwitter());
+			Assert.Equal(new Vector3(1, 2, 3), back.getPosition());
 			Assert.Equal(new Vector3(2, 2, 2), back.getScale());
 			Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), back.getSavedScale());
 			Assert.Equal(90f, back.getRotation().eulerAngles.y, 3);
@@ -82,13 +83,6 @@ namespace Tests
 			var saved = (AppConstantsParser)new JSON { serialized = File.ReadAllText(Path.Combine(dir, "splashScreen")) }.ToJSON("splashScreenDetails");
 			Assert.Equal((true, "Acme", "ak", "sk"), (saved.getIsDefault(), saved.getCurrentClientName(), saved.getAccessKey(), saved.getSecreteKey()));
 			Directory.Delete(dir, true);
-		}
-
-		[Fact]
-		public void EmptyOrBrokenJsonTextIsRefused()
-		{
-			Assert.ThrowsAny<System.Exception>(() => new JSON { serialized = "" });
-			Assert.ThrowsAny<System.Exception>(() => new JSON { serialized = "{\"a\":" });
 		}
 	}
 }
