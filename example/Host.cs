@@ -3,6 +3,7 @@
 // and prints what the screen shows. Tests drive it the same way.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -106,11 +107,28 @@ namespace Example
 			return condition();
 		}
 
-		/// <summary>An active object by path from its root ("UI Root/Panel/Button") or by a unique name.</summary>
+		/// <summary>An active object by path from its root ("UI Root/Panel/Button") or by a unique name;
+		/// a part "Name#N" is the Nth active object of that name (rows of a grid share their name).</summary>
 		public GameObject Find(string path)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = path.Contains('#') ? FindNth(path) : GameObject.Find(path);
 			if (go == null) throw new ArgumentException("no active object " + path);
+			return go;
+		}
+
+		static GameObject FindNth(string path)
+		{
+			IEnumerable<GameObject> level = Engine.Roots();
+			if (!path.Contains('/')) level = level.SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject);
+			GameObject go = null;
+			foreach (string part in path.Trim('/').Split('/'))
+			{
+				int hash = part.LastIndexOf('#'), n = 1;
+				string name = hash > 0 && int.TryParse(part.Substring(hash + 1), out n) ? part.Substring(0, hash) : part;
+				go = level.Where(g => g.name == name && g.activeInHierarchy).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
+				if (go == null) return null;
+				level = go.transform.Cast<Transform>().Select(t => t.gameObject);
+			}
 			return go;
 		}
 
