@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Record of one saved 3D placement for an image target. Position, scale, rotation and the saved
-/// scale are held on a Transform of a GameObject made in the constructor, not in plain fields.
+/// Record of one saved 3D placement for an image target. Position, scale and rotation are held on
+/// a Transform of a GameObject made in the constructor; the saved scale in a plain field.
 /// </summary>
 public class Saved3DParser
 {
@@ -23,10 +23,6 @@ public class Saved3DParser
 	private const string THREE_D_SCALE   	   = "localScale";
 	private const string THREE_D_POSITION      = "position";
 	private const string THREE_D_ROTATION      = "rotation";	
-	/// <summary>
-	/// Serialised under "savedScale" but stored in and read from the transform's localPosition, not
-	/// its scale.
-	/// </summary>
 	private const string THREE_D_SCALE_SAVED   = "savedScale";
 
 	
@@ -75,12 +71,10 @@ public class Saved3DParser
 		WebUrl = webUrl;
 		AnimationName = animationName;
 		
-		// Order matters: localPosition is set last and, with no parent, overwrites the world
-		// position assigned just above, so getPosition returns savedScale, not position.
 		gameObj.transform.position =position;
 		gameObj.transform.localScale = locallScae;
 		gameObj.transform.rotation = rotation;
-		gameObj.transform.localPosition = savedScale;
+		SavedScale = savedScale;
 	}
 	
 	public string getArType() {
@@ -141,7 +135,7 @@ public class Saved3DParser
 	}
 	public Vector3 getSavedScale() {
 		if(gameObj != null) {
-			return gameObj.transform.localPosition;
+			return SavedScale;
 		}
 		return new Vector3(0f, 0f, 0f);
 	}	
@@ -199,7 +193,7 @@ public class Saved3DParser
 		threeDJSON[THREE_D_POSITION]       = (JSON)value.gameObj.transform.position;
 		threeDJSON[THREE_D_ROTATION]       = (JSON)value.gameObj.transform.rotation;
 		threeDJSON[THREE_D_SCALE]          = (JSON)value.gameObj.transform.localScale;
-		threeDJSON[THREE_D_SCALE_SAVED]    = (JSON)value.gameObj.transform.localPosition;
+		threeDJSON[THREE_D_SCALE_SAVED]    = (JSON)value.SavedScale;
 		
 		mainJSON[THREE_D_DETAILS]      = threeDJSON;
 
@@ -231,7 +225,7 @@ public class Saved3DParser
 		threeDJSON[THREE_D_POSITION]       = (JSON)value.gameObj.transform.position;
 		threeDJSON[THREE_D_ROTATION]       = (JSON)value.gameObj.transform.rotation;
 		threeDJSON[THREE_D_SCALE]          = (JSON)value.gameObj.transform.localScale;
-		threeDJSON[THREE_D_SCALE_SAVED]    = (JSON)value.gameObj.transform.localPosition;
+		threeDJSON[THREE_D_SCALE_SAVED]    = (JSON)value.SavedScale;
 		
 		mainJSON[THREE_D_DETAILS]      = threeDJSON;
 		
@@ -249,7 +243,7 @@ public class Saved3DParser
 		JSON threeDJSON = value.ToJSON(THREE_D_DETAILS);
 		
 		// Argument order must match the constructor: the JSON "localScale" goes to localScale and
-		// "savedScale" goes to localPosition.
+		// "savedScale" to the saved scale.
 		return new Saved3DParser(value.ToString(AR_TYPE)     ,value.ToString(TARGET_NAME),
 		                         threeDJSON.ToString(BUNDLE_URL), threeDJSON.ToString(ASSET_NAME), threeDJSON.ToString(DLL_FILE_URL), threeDJSON.ToString(DLL_FILE_NAME), threeDJSON.ToArray<string>(CLASS_NAME), threeDJSON.ToInt(THREE_D_TYPE_INDEX), 
 		                         threeDJSON.ToString(THREE_D_TEXTURE_URL), threeDJSON.ToString(THREE_D_WEB_URL), threeDJSON.ToString(THREE_D_ANIMATION_NAME), 

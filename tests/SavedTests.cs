@@ -16,7 +16,7 @@ namespace Tests
 
 		static string Model(string name, int scale) =>
 			"{\"arType\":\"3D\",\"targetName\":\"" + name + "\",\"3dDetails\":{\"bundleUrl\":\"" + Site + "b/" + name + ".android.unity3d\",\"assetName\":\"" + name
-			+ "\",\"imageUrl\":\"" + Site + "t/" + name + ".png\",\"rotation\":{\"x\":0,\"y\":0.7071068,\"z\":0,\"w\":0.7071068},\"localScale\":{\"x\":1,\"y\":1,\"z\":1},"
+			+ "\",\"imageUrl\":\"" + Site + "t/" + name + ".png\",\"position\":{\"x\":5,\"y\":6,\"z\":0},\"rotation\":{\"x\":0,\"y\":0.7071068,\"z\":0,\"w\":0.7071068},\"localScale\":{\"x\":1,\"y\":1,\"z\":1},"
 			+ "\"savedScale\":{\"x\":" + scale + ",\"y\":" + scale + ",\"z\":" + scale + "}}}";
 
 		void Save(string file, string header, params string[] entries) =>
@@ -85,6 +85,7 @@ namespace Tests
 			Assert.True(Host.RunUntil(() => GameObject.Find("car(Clone)") != null, 2));
 			Transform model = Host.Find("car(Clone)").transform;
 			Assert.Equal(new Vector3(2, 2, 2), model.localScale);
+			Assert.Equal(new Vector3(5, 6, 0), model.position);
 			Assert.Equal(90f, model.rotation.eulerAngles.y, 2);
 			Assert.Null(GameObject.Find("UI Root/ListPanel"));
 			Assert.NotNull(GameObject.Find("UI Root/ViewPanel/Back"));
