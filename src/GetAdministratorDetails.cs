@@ -142,6 +142,7 @@ public class GetAdministratorDetails : MonoBehaviour
 		globalVariables.setClientCatalogueJSON(nParser.getClientCatalogueUrl());
 		globalVariables.setVersion(int.Parse(nParser.getVersion()));
 		globalVariables.setTargetUrl(nParser.getTargetUrlDefault());
+		GameObject.Find("GlobalVariableGameObject").GetComponent<GlobalVariableInterScene>().setClientCatalogueJSON(nParser.getClientCatalogueUrl());
 		base.StartCoroutine("WaitForScreenShot");
 	}
 

@@ -15,14 +15,13 @@ namespace Tests
 			+ "\",\"secreteKey\":\"s" + id + "\",\"targetFileLocation\":\"" + Site + "t" + id + "/\",\"enableMyTheme\":" + (theme ? "true" : "false")
 			+ ",\"androidPortrait\":\"" + Site + "splash" + id + ".png\",\"isActive\":" + (active ? "true" : "false") + "}";
 
-		// As the program gets there: Splash keeps the catalogue URL in GlobalVariableInterScene.
+		// As the program gets there: AdminDetails hands the catalogue URL on and opens ScrollView.
 		void OpenCatalogue(params string[] clients)
 		{
 			Serve(StartScenes.AdminUrl, "{\"adminDetails\":{\"version\":\"1\",\"getClientCatalogueUrl\":\"" + Cat + "\",\"defaultTargetUrl\":\"\"}}");
 			Serve(Cat, "{\"clientCatalogue\":[" + string.Join(",", clients) + "]}");
-			Host.Start("Splash");
-			Assert.True(Host.RunUntil(() => Printed.Contains("Version:- 1"), 5));
-			Host.Execute("load ScrollView");
+			Host.Start("AdminDetails");
+			Assert.True(Host.RunUntil(() => Engine.CurrentScene == "ScrollView", 10));
 		}
 
 		static string Handed(string field) => (string)typeof(GlobalVariableInterScene).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic)

@@ -31,6 +31,7 @@ namespace Example
 		[Scene("AdminDetails")]
 		static void AdminDetails()
 		{
+			Kit.GlobalVariables();
 			Kit.MainCamera();
 			Kit.ErrorDisplay(Kit.Obj("UI Root"));
 			Kit.Obj("GetAdministratorDetails").Add<GetAdministratorDetails>(g =>
