@@ -17,8 +17,6 @@ namespace Example
 {
 	public class Host
 	{
-		/// <summary>Real time slept after each frame, so downloads keep pace with game time.</summary>
-		public int FrameSleepMs = 1;
 		/// <summary>Real time a frame waits at most for running downloads, so they finish in about a frame.</summary>
 		public int DownloadWaitMs = 2000;
 
@@ -95,7 +93,6 @@ namespace Example
 			for (int i = 0; i < n && !Engine.QuitRequested; i++)
 			{
 				Engine.Frame();
-				if (FrameSleepMs > 0) Thread.Sleep(FrameSleepMs);
 				SpinWait.SpinUntil(() => !WWW.Downloading, DownloadWaitMs);
 			}
 		}

@@ -207,7 +207,6 @@ namespace UnityEngine
 		public string text => Encoding.UTF8.GetString(bytes);
 		public AudioClip audioClip => new AudioClip { name = url };
 		public AssetBundle assetBundle => failure == null ? new AssetBundle(bytes, url) : null;
-		public Texture2D texture { get { var t = new Texture2D(2, 2); LoadImageIntoTexture(t); return t; } }
 		public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes, url);
 
 		// The engine blocks on the result when it is read before the download is done.

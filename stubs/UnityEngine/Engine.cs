@@ -265,7 +265,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name) { layer = source.layer, tag = source.tag };
+			var copy = new GameObject(source.name) { layer = source.layer };
 			copy.activeSelfFlag = source.activeSelfFlag;
 			map[source] = copy;
 			map[source.transform] = copy.transform;

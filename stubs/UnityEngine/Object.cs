@@ -34,10 +34,8 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
 			Engine.Clone(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
 
 		public static void Destroy(Object obj) { if (obj) Engine.pendingDestroy.Add(obj); }
-		public static void Destroy(Object obj, float delay) => Destroy(obj);
 		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -59,7 +57,6 @@ namespace UnityEngine
 			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
 			return (Object[])typed;
 		}
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 	}
 
 	public sealed class GameObject : Object
@@ -69,7 +66,6 @@ namespace UnityEngine
 		internal bool prefabRoot;
 		internal bool keptAcrossScenes;
 		public int layer;
-		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -215,7 +211,6 @@ namespace UnityEngine
 		}
 		public Transform root => parentTransform == null ? this : parentTransform.root;
 		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 		internal IEnumerable<Transform> Descendants()
 		{
