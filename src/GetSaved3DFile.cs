@@ -75,8 +75,10 @@ public class GetSaved3DFile : MonoBehaviour
 			ErrorMsg.New ("JSON parsing", e.Message);
 		}
 		if (lib!=null) {
-			// Ids start at 1 and follow record order, so the first entry gets 1.
+			// Ids start at 1 and follow record order, so the first entry gets 1; the delete list
+			// holds ids of this listing only.
 			int count = 0;
+			GlobalVariables.getInstance().GetSaved3D().Clear();
 			foreach (Saved3DParser video in lib) {
 				count++;
 				AddSingle3DPrefab (video, count);

@@ -96,11 +96,12 @@ public class GetSavedVideos : MonoBehaviour {
         if (videoArray != null)
         {
             int i = 0;
+            GlobalVariables.getInstance().GetSavedVideos().Clear();
             //Loop for each items to access
             foreach (SavedVideoParser nParser in videoArray)
             {
                 // Ids start at 1 and follow file order; the delete list in GlobalVariables matches
-                // rows by this id.
+                // rows by this id, so it is emptied for each listing.
                 i++;
                AddSingleVideoPrefab(nParser, i);
 

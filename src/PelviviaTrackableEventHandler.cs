@@ -59,11 +59,6 @@ public class PelviviaTrackableEventHandler : MonoBehaviour, ITrackableEventHandl
 		
 		eventHandler.OnTrackingFound();
 		
-		slideShowAR = (SlideShowAR)FindObjectOfType(typeof(SlideShowAR));
-		if(slideShowAR != null)
-		{
-			slideShowAR.OnTrackingFound();	
-		}
 		
 		
 	
@@ -81,6 +76,12 @@ public class PelviviaTrackableEventHandler : MonoBehaviour, ITrackableEventHandl
         {
             component.enabled = true;
         }
+
+		slideShowAR = (SlideShowAR)FindObjectOfType(typeof(SlideShowAR));
+		if(slideShowAR != null)
+		{
+			slideShowAR.OnTrackingFound();	
+		}
 
 		ObjectTracker objectTracker = TrackerManager.Instance.GetTracker<ObjectTracker>();
         if (objectTracker != null)

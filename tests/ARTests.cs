@@ -65,6 +65,8 @@ namespace Tests
 			Serve(Media + "song.mp3", "mp3");
 			Host.Start("DorretecCloud");
 			Scan("Song", () => GameObject.Find("Audio") != null);
+			Tap(240, 250);
+			Assert.DoesNotContain("audio: play", Printed);
 			Host.Execute("track found");
 			Texture PlayButton() => Host.Find("PlayButton").GetComponent<Renderer>().material.mainTexture;
 
@@ -76,6 +78,12 @@ namespace Tests
 			Assert.Equal("art:audio play", PlayButton().name);
 			Tap(240, 250);
 			Host.Execute("track lost");
+			Assert.Equal(2, Count("audio: stop"));
+
+			Target("Links", "'arType':'SOCIALLINKS','showFacebook':true,'facebookUrl':'http://fb.example/acme'");
+			Host.Execute("click Rescan");
+			Scan("Links", () => GameObject.Find("Facebook") != null);
+			Host.Wait(1);
 			Assert.Equal(2, Count("audio: stop"));
 		}
 

@@ -21,6 +21,7 @@ namespace Tests
 				"{'id':'s1','version':1,'imageUrl':'" + Media + "s1.png'},{'id':'s2','version':1,'imageUrl':'" + Media + "s2.png'},{'id':'s3','version':1,'imageUrl':'" + Media + "s3.png'}]}]");
 			foreach (string png in new[] { "clip", "back", "shop", "tune", "s1", "s2", "s3" }) Serve(Media + png + ".png", Application.BlankPng);
 			Serve(Media + "tune.mp3", "mp3");
+			Serve(Media + "clip.mp4", "video");
 			Host.Start("DorretecCloud");
 		}
 
@@ -78,6 +79,7 @@ namespace Tests
 			Assert.Equal(0, show.currentIndex);
 
 			Host.Execute("track found");
+			Assert.Equal(new[] { true, false, false }, new[] { "s1", "s2", "s3" }.Select(s => Host.Find(s).renderer.enabled));
 			Assert.True(Host.RunUntil(() => show.currentIndex == 1, 5.5f));
 			Assert.True(Host.RunUntil(() => File.Exists(Data("s31.png")), 2));
 			Tap(320, 200);

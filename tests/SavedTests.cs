@@ -35,6 +35,7 @@ namespace Tests
 			Save("savedVideos", "savedVideosDetails", Video("shoe", true), Video("hat", false, ".m4v"), Video("cap", true, ".m4v"));
 			Put("shoe.mp4", "shoe.png", "cap.m4v", "cap.png");
 			Serve(Site + "t/hat.png", Application.BlankPng);
+			Serve(Site + "v/hat.m4v", "video");
 			Host.Start("SavedVideos");
 			Assert.True(Host.RunUntil(() => Host.Show().Contains("texture=" + Site + "t/hat.png"), 5));
 			string screen = Host.Show();
@@ -72,6 +73,30 @@ namespace Tests
 
 			Host.Execute("load SavedVideos");
 			Assert.True(Host.RunUntil(() => GameObject.Find("UI Root/NoVideoText") != null, 5));
+		}
+
+		[Fact]
+		public void OpenedAgainInOneRunTheListsDeleteOnlyTheRowsTickedInThatListing()
+		{
+			Save("savedVideos", "savedVideosDetails", Video("shoe", false), Video("hat", false));
+			Save("saved3D", "saved3DDetails", Model("car", 1), Model("boat", 1));
+			foreach (string scene in new[] { "SavedVideos", "Saved3D" })
+			{
+				string grid = scene == "SavedVideos" ? "UI Root/Grid/SavedVideo" : "UI Root/ListPanel/Grid/Saved3DCard";
+				string toggle = scene == "SavedVideos" ? "ToggleVideoDeleteMode" : "Toggle3DDeleteMode";
+				Host.Start(scene);
+				Assert.True(Host.RunUntil(() => GameObject.Find(grid) != null, 5));
+				Host.Execute("call " + toggle + " ClickedDelete");
+				Host.Execute("click " + grid + "#1/CheckBox");
+				Host.Execute("call " + toggle + " ClickedDone");
+				Host.Execute("load " + scene);
+				Assert.True(Host.RunUntil(() => GameObject.Find(grid) != null, 5));
+				Host.Execute("call " + toggle + " ClickedDelete");
+				Host.Execute("call " + toggle + " ClickedDone");
+				Assert.Equal(1, Rows(grid.Substring(0, grid.LastIndexOf('/'))));
+			}
+			Assert.Contains("hat", File.ReadAllText(Data("savedVideos")));
+			Assert.Contains("boat", File.ReadAllText(Data("saved3D")));
 		}
 
 		[Fact]

@@ -143,6 +143,7 @@ namespace Tests
 		[Fact]
 		public void TrackingShowsAndHidesTheTargetsAndPlaysTheAutoplayVideoUntil2SecondsAfterLost()
 		{
+			Serve("http://videos.example/promo.mp4", "video");
 			Host.Start("Tracking");
 			Assert.False(Host.Find("VideoTarget/Video").renderer.enabled);
 			Host.Execute("call VideoTarget/Video SetPath http://videos.example/promo.mp4 True False");
@@ -168,6 +169,7 @@ namespace Tests
 		public void PlayersPlayTheClickedFileAndTheVideoGivenBySetPath()
 		{
 			File.WriteAllBytes(Data("intro.mp4"), new byte[1]);
+			Serve("http://videos.example/demo.mp4", "video");
 			Host.Start("Players");
 			Host.Execute("click UI Root/PlayButton");
 			Assert.Contains("video: play " + Data("intro.mp4") + " fullscreen from 0", Printed);
@@ -176,6 +178,11 @@ namespace Tests
 			Assert.True(Host.RunUntil(() => Printed.Contains("video: play http://videos.example/demo.mp4 fullscreen from 0"), 1));
 			Host.Frames(1);
 			Assert.False(Host.Find("ARCamera").GetComponent<QCARBehaviour>().enabled);
+
+			Host.Execute("call Player SetPath http://videos.example/gone.mp4 True False");
+			Host.Frames(2);
+			Assert.Contains("video: load http://videos.example/gone.mp4 (not found)", Printed);
+			Assert.DoesNotContain("video: play http://videos.example/gone.mp4", Printed);
 		}
 
 		[Fact]

@@ -209,6 +209,17 @@ namespace UnityEngine
 		public AssetBundle assetBundle => failure == null ? new AssetBundle(bytes, url) : null;
 		public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes, url);
 
+		/// <summary>True when the server answers a HEAD request for the URL without an error status.</summary>
+		internal static bool Answers(string address)
+		{
+			try
+			{
+				using HttpResponseMessage response = Client().Send(new HttpRequestMessage(HttpMethod.Head, address));
+				return (int)response.StatusCode < 400;
+			}
+			catch (Exception) { return false; }
+		}
+
 		// The engine blocks on the result when it is read before the download is done.
 		void Wait() => task.Wait();
 

@@ -27,7 +27,7 @@ namespace UnityEngine
 	}
 	public class MeshRenderer : Renderer { }
 
-	/// <summary>The axis-aligned box at the object's position, its scale as size.</summary>
+	/// <summary>The axis-aligned box at the object's position, its scale as size; a disabled collider is never hit.</summary>
 	public class Collider : Component
 	{
 		public bool enabled = true;
@@ -36,6 +36,7 @@ namespace UnityEngine
 		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{
 			hit = default;
+			if (!enabled) return false;
 			Vector3 c = transform.position, s = transform.lossyScale;
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
@@ -95,9 +96,15 @@ namespace UnityEngine
 			isPlaying = true;
 			Engine.Print("audio: play " + (clip ? clip.name : "(no clip)"));
 		}
-		public void PlayOneShot(AudioClip oneShot) => Engine.Print("audio: play once " + (oneShot ? oneShot.name : "(no clip)"));
+		public void PlayOneShot(AudioClip oneShot)
+		{
+			isPlaying = true;
+			Engine.Print("audio: play once " + (oneShot ? oneShot.name : "(no clip)"));
+		}
+		/// <summary>Stops the source; printed only when it was playing.</summary>
 		public void Stop()
 		{
+			if (!isPlaying) return;
 			isPlaying = false;
 			Engine.Print("audio: stop " + (clip ? clip.name : "(no clip)"));
 		}

@@ -169,13 +169,14 @@ public class VideoPlayerHelper
 		return true;
 	}
 
-	/// <summary>A file on the device must exist; a URL must be http(s).</summary>
+	/// <summary>A file on the device, or a file:// path, must exist; an http(s) URL must be answered (through http_proxy).</summary>
 	public bool Load(string filename, MediaType requestedType, bool playOnTextureImmediately, float seekPosition, bool isOnDevice)
 	{
 		source = Source(filename, isOnDevice);
 		position = seekPosition;
 		bool found = isOnDevice ? System.IO.File.Exists(source)
-			: source.StartsWith("http://") || source.StartsWith("https://") || source.StartsWith("file://");
+			: source.StartsWith("file://") ? System.IO.File.Exists(System.Uri.UnescapeDataString(source.Substring(7)))
+			: (source.StartsWith("http://") || source.StartsWith("https://")) && UnityEngine.WWW.Answers(source);
 		state = found ? MediaState.READY : MediaState.ERROR;
 		UnityEngine.Engine.Print("video: load " + source + (found ? "" : " (not found)"));
 		return true;
