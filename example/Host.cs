@@ -181,8 +181,9 @@ namespace Example
 			Frames(3);
 		}
 
-		public void Drag(float x1, float y1, float x2, float y2, int steps = 5)
+		public void Drag(float x1, float y1, float x2, float y2)
 		{
+			const int steps = 5;
 			Input.Queue(new InputFrame { touches = new[] { TouchAt(TouchPhase.Began, x1, y1) }, mousePosition = new Vector3(x1, y1, 0) });
 			float dx = (x2 - x1) / steps, dy = (y2 - y1) / steps;
 			for (int i = 1; i <= steps; i++)
@@ -191,8 +192,9 @@ namespace Example
 			Frames(steps + 3);
 		}
 
-		public void MouseDrag(float dx, float dy, int steps = 5)
+		public void MouseDrag(float dx, float dy)
 		{
+			const int steps = 5;
 			Input.Queue(new InputFrame { mouseDown = true });
 			for (int i = 0; i < steps; i++) Input.Queue(new InputFrame { mouseX = dx / steps, mouseY = dy / steps });
 			Input.Queue(new InputFrame { mouseUp = true });

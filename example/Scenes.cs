@@ -16,9 +16,6 @@ namespace Example
 
 	public static class Scenes
 	{
-		/// <summary>Every scene the host knows, by name.</summary>
-		public static string[] Names => Builders().Select(m => m.GetCustomAttribute<SceneAttribute>().Name).ToArray();
-
 		static MethodInfo[] Builders() => typeof(Scenes).Assembly.GetTypes()
 			.SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 			.Where(m => m.IsDefined(typeof(SceneAttribute))).ToArray();

@@ -21,10 +21,10 @@ public sealed class ContentServer : IDisposable
 	public string ProxyUrl { get { return "http://127.0.0.1:" + Port; } }
 	public string Root { get; }
 
-	public ContentServer(string root, int port = 0)
+	public ContentServer(string root)
 	{
 		Root = Path.TrimEndingDirectorySeparator(Path.GetFullPath(root));
-		listener = new TcpListener(IPAddress.Loopback, port);
+		listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
 		Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 		_ = AcceptLoop();

@@ -99,11 +99,6 @@ public class JSON
 		return result;
 	}
 
-	public override string ToString()
-	{
-		return serialized;
-	}
-
 	public static explicit operator JSON(UnityEngine.Vector3 value)
 	{
 		JSON json = new JSON();

@@ -87,9 +87,6 @@ public class MiniJSON
 			case string s:
 				writer.WriteStringValue(s);
 				return true;
-			case char c:
-				writer.WriteStringValue(c.ToString());
-				return true;
 			case bool b:
 				writer.WriteBooleanValue(b);
 				return true;
@@ -116,13 +113,7 @@ public class MiniJSON
 			case double d:
 				writer.WriteNumberValue(d);
 				return true;
-			case decimal m:
-				writer.WriteNumberValue(m);
-				return true;
-			case ulong u:
-				writer.WriteNumberValue(u);
-				return true;
-			case sbyte or byte or short or ushort or int or uint or long:
+			case int or long:
 				writer.WriteNumberValue(Convert.ToInt64(value));
 				return true;
 			default:

@@ -139,6 +139,7 @@ namespace Tests
 			Host.Start("DorretecCloud");
 			Scan("Nothing", () => Host.Show().Contains("[\"Error Loading Metadata\"]"));
 			Host.Execute("click HideButton");
+			Assert.Null(GameObject.Find("UI Root/ErrorDisplay/Panel"));
 			Host.Execute("click Rescan");
 			Scan("Broken", () => Host.Show().Contains("[\"Error Download Contents\"]"));
 			Host.Frames(1);

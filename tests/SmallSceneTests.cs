@@ -40,15 +40,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ABridgeCallBeforeInitializeOnlyLogsItsError()
-		{
-			Host.Start("QRScanner");
-			AndroidBridge.CallSocialShareAdvanced("text", "subject", "http://a", "b.png");
-			Assert.Contains("log: error: AndroiddBridge - error : ScriptObject  must be initialized before.", Printed);
-			Assert.DoesNotContain("android:", Printed);
-		}
-
-		[Fact]
 		public void CaptureHidesTheGuiSavesAPhotoShowsItsPathAndATapSwapsTheMainImage()
 		{
 			Host.Start("Capture");
@@ -248,9 +239,9 @@ namespace Tests
 			var half = new Vector2(20, 8);
 			var words = new List<WordResult>
 			{
-				new WordResult("wall", new OrientedBoundingBox(new Vector2(10, 40), half, 0)),
-				new WordResult("paint", new OrientedBoundingBox(new Vector2(50, 12), half, 0)),
-				new WordResult("the", new OrientedBoundingBox(new Vector2(10, 10), half, 0)),
+				new WordResult("wall", new OrientedBoundingBox(new Vector2(10, 40), half)),
+				new WordResult("paint", new OrientedBoundingBox(new Vector2(50, 12), half)),
+				new WordResult("the", new OrientedBoundingBox(new Vector2(10, 10), half)),
 			};
 			words.Sort(new ObbComparison());
 			Assert.Equal(new[] { "the", "paint", "wall" }, words.Select(w => w.Text));

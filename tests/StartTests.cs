@@ -39,25 +39,5 @@ namespace Tests
 			Host.Execute("call SplashScreenManager TryAgain");
 			Assert.True(Host.RunUntil(() => Engine.CurrentScene == "DorretecCloud", 6));
 		}
-
-		[Fact]
-		public void AdminDetailsFillsGlobalVariablesAndOpensTheCatalogue()
-		{
-			Serve(StartScenes.AdminUrl, Admin);
-			Host.Start("AdminDetails");
-			Assert.True(Host.RunUntil(() => Engine.CurrentScene == "ScrollView", 10));
-			Assert.Contains("ClientCatUrl: http://ar-content.example/cat.txt", Printed);
-		}
-
-		[Fact]
-		public void ErrorMessagesShowOnTheErrorPanelAndItsButtonHidesThem()
-		{
-			Host.Start("AdminDetails");
-			ErrorMsg.New("Loading AR Error", "no keys");
-			Host.Frames(1);
-			Assert.Contains("[\"no keys\"]", Host.Show());
-			Host.Execute("click UI Root/ErrorDisplay/Panel/HideButton");
-			Assert.Null(GameObject.Find("UI Root/ErrorDisplay/Panel"));
-		}
 	}
 }

@@ -14,7 +14,7 @@ public class UITexture : MonoBehaviour
 	[SerializeField] Texture mTexture;
 	Material mMaterial;
 	public Texture mainTexture { get => mTexture ?? mMaterial?.mainTexture; set => mTexture = value; }
-	public Material material { get => mMaterial ??= new Material(); set => mMaterial = value; }
+	public Material material => mMaterial ??= new Material();
 }
 
 /// <summary>Places its active children one under the other, cellHeight apart, in name order.</summary>

@@ -13,9 +13,9 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
+	public enum ThreadPriority { Low = 0, Normal = 2 }
+	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
 
 	public static class Application
 	{
@@ -63,7 +63,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public float progress => isDone ? 1 : 0.9f;
 	}
 
 	public sealed class WaitForSeconds
@@ -98,7 +97,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Engine.Print("log: " + message);
 		public static void LogError(object message) => Engine.Print("log: error: " + message);
-		public static void LogWarning(object message) => Engine.Print("log: warning: " + message);
 	}
 
 	public static class Resources
@@ -112,12 +110,11 @@ namespace UnityEngine
 		public static bool CleanCache() => true;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape = 27 }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public TouchPhase phase;
 		public Vector2 position;
 		public Vector2 deltaPosition;
@@ -150,7 +147,6 @@ namespace UnityEngine
 		{
 			foreach (InputFrame f in frames) queued.Enqueue(f);
 		}
-		public static bool Pending => queued.Count > 0;
 
 		internal static void BeginFrame()
 		{

@@ -17,12 +17,12 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		Material instance;
-		public Material material { get => instance ??= new Material(); set => instance = value; }
+		public Material material => instance ??= new Material();
 		internal override void CopyFrom(Component source)
 		{
 			var s = (Renderer)source;
 			enabled = s.enabled;
-			material = new Material { mainTexture = s.material.mainTexture };
+			instance = new Material { mainTexture = s.material.mainTexture };
 		}
 	}
 	public class MeshRenderer : Renderer { }
@@ -124,8 +124,8 @@ namespace UnityEngine
 		internal override void CopyFrom(Component source) => wrapMode = ((Animation)source).wrapMode;
 	}
 
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
+	public enum FilterMode { Bilinear = 1 }
+	public enum TextureWrapMode { Clamp = 1 }
 	public enum TextureFormat { ARGB32 = 5, RGBA32 = 4, RGB565 = 7 }
 
 	public class Texture : Object

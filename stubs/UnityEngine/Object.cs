@@ -67,7 +67,6 @@ namespace UnityEngine
 		internal bool keptAcrossScenes;
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -151,7 +150,6 @@ namespace UnityEngine
 		public AudioSource audio => attachedTo?.audio;
 		public Animation animation => attachedTo?.animation;
 		public T GetComponent<T>() => attachedTo.GetComponent<T>();
-		public Component GetComponent(Type type) => attachedTo.GetComponent(type);
 		public T GetComponentInChildren<T>() => attachedTo.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => attachedTo.GetComponentsInChildren<T>(includeInactive);
 
@@ -171,7 +169,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine(string methodName) =>
 			Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, null));
-		public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
 		public static void print(object message) => Debug.Log(message);
 	}
 
@@ -240,7 +237,6 @@ namespace UnityEngine
 			}
 		}
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 right => rotation * Vector3.right;

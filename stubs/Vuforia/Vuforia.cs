@@ -13,7 +13,7 @@ namespace Vuforia
 
 	public class TrackableBehaviour : MonoBehaviour
 	{
-		public enum Status { UNKNOWN, UNDEFINED, NOT_FOUND, DETECTED, TRACKED, EXTENDED_TRACKED }
+		public enum Status { NOT_FOUND, DETECTED, TRACKED, EXTENDED_TRACKED }
 
 		public string mTrackableName = "";
 		readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
@@ -56,7 +56,7 @@ namespace Vuforia
 		public bool Recognize(string targetName, string metaData)
 		{
 			if (!CloudRecoInitialized || !CloudRecoEnabled) return false;
-			var result = new TargetFinder.TargetSearchResult { TargetName = targetName, UniqueTargetId = targetName, MetaData = metaData };
+			var result = new TargetFinder.TargetSearchResult { TargetName = targetName, MetaData = metaData };
 			foreach (ICloudRecoEventHandler h in handlers.ToArray()) h.OnNewSearchResult(result);
 			return true;
 		}
@@ -67,16 +67,10 @@ namespace Vuforia
 		public struct TargetSearchResult
 		{
 			public string TargetName;
-			public string UniqueTargetId;
 			public string MetaData;
 		}
 
-		public bool IsRequesting { get; private set; } = true;
-		public bool Stop()
-		{
-			IsRequesting = false;
-			return true;
-		}
+		public bool Stop() => true;
 	}
 
 	public abstract class Tracker { }
@@ -95,7 +89,7 @@ namespace Vuforia
 
 	public class CameraDevice
 	{
-		public enum FocusMode { FOCUS_MODE_NORMAL, FOCUS_MODE_TRIGGERAUTO, FOCUS_MODE_CONTINUOUSAUTO }
+		public enum FocusMode { FOCUS_MODE_TRIGGERAUTO = 1 }
 		public static CameraDevice Instance { get; } = new CameraDevice();
 
 		public bool SetFocusMode(FocusMode mode)
@@ -113,15 +107,13 @@ namespace Vuforia
 
 	public struct OrientedBoundingBox
 	{
-		public OrientedBoundingBox(Vector2 center, Vector2 halfExtents, float rotation)
+		public OrientedBoundingBox(Vector2 center, Vector2 halfExtents)
 		{
 			Center = center;
 			HalfExtents = halfExtents;
-			Rotation = rotation;
 		}
 		public Vector2 Center { get; }
 		public Vector2 HalfExtents { get; }
-		public float Rotation { get; }
 	}
 
 	public class WordResult
@@ -152,7 +144,7 @@ namespace Vuforia
 public class VideoPlayerHelper
 {
 	public enum MediaState { REACHED_END, PAUSED, STOPPED, PLAYING, READY, NOT_READY, ERROR, PLAYING_FULLSCREEN }
-	public enum MediaType { ON_TEXTURE, FULLSCREEN, ON_TEXTURE_FULLSCREEN }
+	public enum MediaType { ON_TEXTURE_FULLSCREEN = 2 }
 
 	MediaState state = MediaState.NOT_READY;
 	string source = "";
