@@ -205,9 +205,10 @@ namespace UnityEngine
 		public AssetBundle assetBundle => failure == null ? new AssetBundle(bytes, url) : null;
 		public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes, url);
 
-		/// <summary>True when the server answers a HEAD request for the URL without an error status.</summary>
+		/// <summary>True when a file:// file exists, or the server answers a HEAD request for the URL without an error status.</summary>
 		internal static bool Answers(string address)
 		{
+			if (IsFile(address)) return File.Exists(FilePath(address));
 			try
 			{
 				using HttpResponseMessage response = Client().Send(new HttpRequestMessage(HttpMethod.Head, address));
@@ -215,6 +216,9 @@ namespace UnityEngine
 			}
 			catch (Exception) { return false; }
 		}
+
+		static bool IsFile(string address) => address.StartsWith("file://", StringComparison.OrdinalIgnoreCase);
+		static string FilePath(string address) => Uri.UnescapeDataString(address.Substring(7));
 
 		// The engine blocks on the result when it is read before the download is done.
 		void Wait() => task.Wait();
@@ -239,9 +243,9 @@ namespace UnityEngine
 		{
 			try
 			{
-				if (address.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+				if (IsFile(address))
 				{
-					string path = Uri.UnescapeDataString(address.Substring(7));
+					string path = FilePath(address);
 					if (!File.Exists(path)) { failure = "Couldn't open file " + path; return; }
 					data = File.ReadAllBytes(path);
 					return;

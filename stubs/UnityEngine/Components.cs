@@ -68,7 +68,7 @@ namespace UnityEngine
 			hit = default;
 			bool found = false;
 			foreach (Collider c in Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()))
-				if (c.enabled && c.Raycast(ray, out RaycastHit h, maxDistance) && (!found || h.distance < hit.distance))
+				if (c.Raycast(ray, out RaycastHit h, maxDistance) && (!found || h.distance < hit.distance))
 				{
 					hit = h;
 					found = true;

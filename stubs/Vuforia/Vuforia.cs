@@ -166,9 +166,7 @@ public class VideoPlayerHelper
 	{
 		source = Source(filename, isOnDevice);
 		position = seekPosition;
-		bool found = isOnDevice ? System.IO.File.Exists(source)
-			: source.StartsWith("file://") ? System.IO.File.Exists(System.Uri.UnescapeDataString(source.Substring(7)))
-			: (source.StartsWith("http://") || source.StartsWith("https://")) && UnityEngine.WWW.Answers(source);
+		bool found = isOnDevice ? System.IO.File.Exists(source) : UnityEngine.WWW.Answers(source);
 		state = found ? MediaState.READY : MediaState.ERROR;
 		UnityEngine.Engine.Print("video: load " + source + (found ? "" : " (not found)"));
 		return true;
