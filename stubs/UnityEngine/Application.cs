@@ -169,7 +169,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A download: starts at once and finishes in the background; a file:// read is done at once.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static HttpClient client;
 		static string clientProxy;
@@ -204,6 +204,8 @@ namespace UnityEngine
 		public AudioClip audioClip => new AudioClip { name = url };
 		public AssetBundle assetBundle => failure == null ? new AssetBundle(bytes, url) : null;
 		public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes, url);
+		/// <summary>Lets go of the downloaded bytes.</summary>
+		public void Dispose() => data = null;
 
 		/// <summary>True when a file:// file exists, or the server answers a HEAD request for the URL without an error status.</summary>
 		internal static bool Answers(string address)
