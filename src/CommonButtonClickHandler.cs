@@ -293,7 +293,7 @@ public class CommonButtonClickHandler : MonoBehaviour
 	/// <summary>
 	/// Keeps this object active while the level loads in the background. Because
 	/// allowSceneActivation is false, the load stays short of completion until activation is
-	/// allowed.
+	/// allowed: its progress stops at 0.9, which is what the wait below looks for.
 	/// </summary>
 	IEnumerator load(string levelName)
     {
@@ -301,7 +301,9 @@ public class CommonButtonClickHandler : MonoBehaviour
 		async.allowSceneActivation = false;
 		NGUITools.SetActive(gameObject, true);
 
-		yield return async;
+		while(async.progress < 0.9f){
+			yield return null;
+		}
 
 		NGUITools.SetActive(gameObject, false);
 		async.allowSceneActivation = true;

@@ -128,9 +128,9 @@ public class DownloadImages : MonoBehaviour
             string persistentFilePath = Application.persistentDataPath + "/" + mFileName;
             if (downLoadFile != null)
             {
-                // A request error shows the alert and stops polling. Recovery goes through
-                // RetryDownload.
-                if (downLoadFile.error != null)
+                // A request error, or a finished request with an empty body, shows the alert and
+                // stops polling. Recovery goes through RetryDownload.
+                if (downLoadFile.error != null || (downLoadFile.isDone && downLoadFile.bytes.Length == 0))
                 {
                     NGUITools.SetActive (alertBox, true);
                     isDownloadActive = false;
@@ -144,6 +144,7 @@ public class DownloadImages : MonoBehaviour
                     if (downLoadFile.isDone && downLoadFile.bytes.Length > 0)
                     {
                         File.WriteAllBytes(persistentFilePath, downLoadFile.bytes);
+                        downLoadFile.Dispose();
                         // The last file has been saved, so polling stops and the magazine opens.
                         if (currentFileindex == arrMName.Length - 1)
                         {

@@ -151,11 +151,14 @@ public class FetchBravalinImages : MonoBehaviour
     }
 
     /// <summary>
-    /// Setting the reference to null only stops this object from polling it. The WWW is not
-    /// disposed here.
+    /// The WWW is disposed and the reference set to null, so this object stops polling it.
     /// </summary>
     public void StopDownload()
     {
+        if (downLoadFile != null)
+        {
+            downLoadFile.Dispose();
+        }
         downLoadFile = null;
         isDownloadActive = false;
         SetAlertActive(false);
@@ -203,11 +206,12 @@ public class FetchBravalinImages : MonoBehaviour
 
             if (downLoadFile != null)
             {
-                // WWW sets error for network failures and failed HTTP responses. Polling stops and
-                // the user retries through the alert.
-                if (downLoadFile.error != null)
+                // WWW sets error for network failures and failed HTTP responses; a finished request
+                // with an empty body fails too. Polling stops and the user retries through the alert.
+                if (downLoadFile.error != null || (downLoadFile.isDone && downLoadFile.bytes.Length == 0))
                 {
                     isDownloadActive = false;
+                    downLoadFile.Dispose();
                     downLoadFile = null;
                     SetAlertActive(true);
                 } else
@@ -216,13 +220,13 @@ public class FetchBravalinImages : MonoBehaviour
                     currentProgress = downLoadFile.progress;
                     Debug.Log("Progress :- " + downLoadFile.progress);
 
-                    // A completed response with zero bytes is never written, and polling continues
-                    // on the same finished request without advancing.
+                    // A completed response with zero bytes was taken as a failure above.
                     if (downLoadFile.isDone && downLoadFile.bytes.Length > 0)
                     {
                         // Overwrites any file with the same name. Other I/O failures land in the
                         // catch below and show the alert.
                         File.WriteAllBytes(filenameInPersistentDataPath, downLoadFile.bytes);
+                        downLoadFile.Dispose();
                         if (currentFileindex == arrMName.Length - 1)
                         {
                             // txtPercent holds the final message here, but Update stops refreshing
@@ -255,6 +259,10 @@ public class FetchBravalinImages : MonoBehaviour
             }
         } catch (Exception)
         {
+            if (downLoadFile != null)
+            {
+                downLoadFile.Dispose();
+            }
             downLoadFile = null;
             isDownloadActive = false;
             SetAlertActive(true);

@@ -99,9 +99,10 @@ public class PredownloadScriptBravalin : MonoBehaviour
 			// A null request means nothing has started yet, handled by the final else branch.
 			if(downLoadFile!=null){
 				
-				// On error the alert is shown and the request is kept, so every later frame shows
-				// the alert again until a button changes scene.
-				if(!(downLoadFile.error==null)){
+				// On error, or a finished request with an empty body, the alert is shown and the
+				// request is kept, so every later frame shows the alert again until a button
+				// changes scene.
+				if(!(downLoadFile.error==null) || (downLoadFile.isDone && downLoadFile.bytes.Length == 0)){
 					
 					NGUITools.SetActive(alertBox,true);
 					
@@ -111,8 +112,7 @@ public class PredownloadScriptBravalin : MonoBehaviour
 					txtInfoMsg="Downloding One Time Contents... ";
 					currentProgress=downLoadFile.progress;
 					Debug.Log("Progress :- "+downLoadFile.progress);
-					// A finished request with zero bytes is not written and never replaced, so the
-					// sequence waits on it without end.
+					// A finished request with zero bytes was taken as an error above.
 					if (downLoadFile.isDone && downLoadFile.bytes.Length > 0) {
 						
 						
@@ -137,6 +137,7 @@ public class PredownloadScriptBravalin : MonoBehaviour
 								if(currentFileindex<arrMName.Length-1)
 								{
 									currentFileindex+=1;
+									downLoadFile.Dispose();
 									downLoadFile = new WWW(arrServerFilePath[currentFileindex]);	
 								}else if(currentFileindex == arrMName.Length -1)
 								{
@@ -144,6 +145,7 @@ public class PredownloadScriptBravalin : MonoBehaviour
 									Application.LoadLevel(1);
 								}
 							}else{
+								downLoadFile.Dispose();
 								downLoadFile = new WWW(arrServerFilePath[currentFileindex]);
 							}
 						}

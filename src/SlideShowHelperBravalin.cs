@@ -12,6 +12,7 @@ int indexCurrentImage =0;
 Texture2D[] ImageArray;
 string[] fileName;
 Texture2D defaultImage;
+Texture2D shownImage;
 
 WWW imgfile;
 bool isReady = false;
@@ -161,7 +162,7 @@ bool isReady = false;
 		isReady = false ;
 		// Reads the index after it was already wrapped by the caller, so it is always in range
 		// here.
-		imgfile = new WWW(persistantPath + fileName[indexCurrentImage]);
+		WWW imgfile = new WWW(persistantPath + fileName[indexCurrentImage]);
 		yield return imgfile;
        	
 		if (imgfile.error == null && imgfile.isDone)
@@ -171,7 +172,12 @@ bool isReady = false;
            	// the image's own dimensions.
            	Texture2D imgtexture = new Texture2D(1024, 1024, TextureFormat.ARGB32, false);
 			imgfile.LoadImageIntoTexture(imgtexture);
-			// A new texture is made for every page turn and the previous one is not destroyed.
+			// A new texture is made for every page turn; the one made for the previous page is destroyed.
+			if (shownImage != null)
+			{
+				Destroy(shownImage);
+			}
+			shownImage = imgtexture;
 			TargetObjectTexture.mainTexture = imgtexture;
 			
 			imgfile = null;

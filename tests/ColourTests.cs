@@ -135,6 +135,13 @@ namespace Tests
 				Host.Execute("click " + button + "Button");
 				Assert.True(Host.RunUntil(() => Shown("Page").EndsWith("/" + page + ".png"), 60), page);
 			}
+			// A second tap before the first page has loaded; the page turned from is let go.
+			Texture turned = Host.Find("Page").GetComponent<UITexture>().mainTexture;
+			Host.Find("NextButton").SendMessage("OnClick");
+			Host.Execute("click NextButton");
+			Assert.True(Host.RunUntil(() => Shown("Page").EndsWith("/SC0809.png"), 60));
+			Assert.DoesNotContain("exception", Printed);
+			Assert.False(turned);
 
 			Directory.Delete(ContentRoot, true);
 			Host.Execute("click BackButton");

@@ -62,6 +62,7 @@ namespace UnityEngine
 	public class AsyncOperation
 	{
 		public bool isDone { get; internal set; }
+		public float progress => isDone ? 1 : 0;
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
