@@ -834,6 +834,9 @@ public class ContentManager : MonoBehaviour {
 		
 		isFoundDuplicate = false;
 		ArrayList savedVideoList = ParseVideo(strVideo);
+		if(savedVideoList == null){
+			return;
+		}
 		
 		foreach (object item in savedVideoList) {
 			SavedVideoParser temp = (SavedVideoParser)item;
@@ -879,6 +882,7 @@ public class ContentManager : MonoBehaviour {
 			
 		}catch(Exception e){
 			ErrorMsg.New("JSON parsing", e.Message);
+			return null;
 		}
 		return list;
 	}
@@ -1150,6 +1154,9 @@ public class ContentManager : MonoBehaviour {
 		
 is3DFoundDuplicate = false;
 		ArrayList saved3DList = Parse3D(strVideo);
+		if(saved3DList == null){
+			return;
+		}
 		
 		foreach (object item in saved3DList) {
 			Saved3DParser temp = (Saved3DParser)item;
@@ -1193,6 +1200,7 @@ is3DFoundDuplicate = false;
 			
 		}catch(Exception e){
 			ErrorMsg.New("JSON Parse3D parsing Method" , e.Message);
+			return null;
 		}
 		
 		return list;

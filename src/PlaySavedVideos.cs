@@ -125,6 +125,7 @@ public class PlaySavedVideos : MonoBehaviour
                 Texture2D texture = new Texture2D(96, 96, TextureFormat.RGBA32, false);
                 wwwFetchTexture.LoadImageIntoTexture(texture);
                 setVideoImage(texture);
+                wwwFetchTexture.Dispose();
                 wwwFetchTexture = null;
                 isDownloadActive = false;
             }
@@ -132,6 +133,7 @@ public class PlaySavedVideos : MonoBehaviour
             {
                 // On error the image is dropped without a retry, and the thumbnail keeps its
                 // earlier texture.
+                wwwFetchTexture.Dispose();
                 wwwFetchTexture = null;
                 isDownloadActive = false;
             }

@@ -19,7 +19,7 @@ public class Saved3DFileOperation : MonoBehaviour
 	public static Saved3DFileOperation getInstance ()
 	{
 		if (save3DDetails == null) {
-			save3DDetails = new Saved3DFileOperation ();
+			save3DDetails = new GameObject ("Saved3DFileOperation").AddComponent<Saved3DFileOperation> ();
 		}
 		
 		return save3DDetails;
@@ -100,6 +100,9 @@ public class Saved3DFileOperation : MonoBehaviour
 		isFoundDuplicate = false;
 		
 		ArrayList mySaved3D = ParseSaved3D (str3D);
+		if (mySaved3D == null) {
+			return;
+		}
 		foreach (object mySingleVideo in mySaved3D) {
 			Saved3DParser jSava3DParser = (Saved3DParser)mySingleVideo;
 			// Entries are matched only by target name. A match keeps the stored entry and drops
@@ -139,8 +142,7 @@ public class Saved3DFileOperation : MonoBehaviour
 		ArrayList mySaved3D = new ArrayList ();
 		Saved3DParser[] lib=null;
 		try {
-			// On a parse error the list comes back empty or partial, and the caller rewrites the
-			// record from it.
+			// On a parse error no list comes back, and the caller leaves the record as it is.
 			lib = Saved3DParser.Array (new JSON{serialized = str}.ToArray<JSON> (JSON_HEADER));
 			
 			foreach (Saved3DParser video in lib) {
@@ -148,6 +150,7 @@ public class Saved3DFileOperation : MonoBehaviour
 			}
 		} catch (Exception e) {
 			ErrorMsg.New ("JSON parsing", e.Message);
+			return null;
 		}
 
 		return mySaved3D;

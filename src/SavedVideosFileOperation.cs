@@ -26,10 +26,7 @@ public class SavedVideosFileOperation : MonoBehaviour
     {
         if (saveVideoDetails == null)
         {
-            // A MonoBehaviour created with new has no GameObject, so Unity never calls this
-            // instance's Update, and an append that waits on the asynchronous read would not
-            // finish through it.
-            saveVideoDetails = new SavedVideosFileOperation();
+            saveVideoDetails = new GameObject("SavedVideosFileOperation").AddComponent<SavedVideosFileOperation>();
         }
         return saveVideoDetails;
     }
@@ -121,6 +118,10 @@ public class SavedVideosFileOperation : MonoBehaviour
     {
         isFoundDuplicate = false;
         ArrayList alVideo= ParseVideo(strVideo);
+        if (alVideo == null)
+        {
+            return;
+        }
         foreach (object obj in alVideo)
         {
             SavedVideoParser parser = (SavedVideoParser)obj;
@@ -169,11 +170,11 @@ public class SavedVideosFileOperation : MonoBehaviour
     {
         ArrayList arrayListVideo = new ArrayList();
         JSON j = new JSON();
-        j.serialized = str;
 
         SavedVideoParser[] videoArray = null;
         try
         {
+            j.serialized = str;
             JSON[] jsonArray = j.ToArray<JSON>(JSON_HEADER);
             videoArray = SavedVideoParser.Array(jsonArray);
             foreach (SavedVideoParser parser in videoArray)
@@ -186,6 +187,7 @@ public class SavedVideosFileOperation : MonoBehaviour
         catch (Exception e)
         {
             ErrorMsg.New("JSON parsing", e.Message);
+            return null;
         }
         return arrayListVideo;
     }

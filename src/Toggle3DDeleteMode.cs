@@ -13,7 +13,7 @@ public class Toggle3DDeleteMode : MonoBehaviour
 	public static Toggle3DDeleteMode getInstance ()
 	{
 		if (save3DDetails == null) {
-			save3DDetails = new Toggle3DDeleteMode ();
+			save3DDetails = (Toggle3DDeleteMode)FindObjectOfType (typeof(Toggle3DDeleteMode));
 		}
 		
 		return save3DDetails;
@@ -80,7 +80,7 @@ public class Toggle3DDeleteMode : MonoBehaviour
 			}
 			
 		}
-		// With nothing kept the record is not rewritten here; it is removed below instead.
+		// With nothing kept the record is not rewritten here; it is removed below when cards went.
 		if (myList.Count > 0) {
 			Saved3DFileOperation.getInstance().DeleteSaved3DFromFile(myList);
 		}
@@ -93,8 +93,8 @@ public class Toggle3DDeleteMode : MonoBehaviour
 				tDeletedSavedVideoList [i] = null;
 			}
 		}
-		// An empty kept list means every card was deleted, so the record file itself goes.
-		if (tDeletedSavedVideoList.Count==Childcount&&myList.Count==0) {
+		// Cards deleted and none kept means every card went, so the record file itself goes.
+		if (tDeletedSavedVideoList.Count>0&&tDeletedSavedVideoList.Count==Childcount&&myList.Count==0) {
 			Debug.Log("All 3D deleted");
 			CheckDeleteFileInPersistant ("saved3D");
 		}

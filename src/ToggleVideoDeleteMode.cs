@@ -18,7 +18,7 @@ public class ToggleVideoDeleteMode : MonoBehaviour
     {
         if (saveVideoDetails == null)
         {
-            saveVideoDetails = new ToggleVideoDeleteMode();
+            saveVideoDetails = (ToggleVideoDeleteMode)FindObjectOfType(typeof(ToggleVideoDeleteMode));
         }
         return saveVideoDetails;
     }
@@ -120,7 +120,7 @@ public class ToggleVideoDeleteMode : MonoBehaviour
             
         }
         
-        if(tempGameList.Count == transformchildCount && savedVideoArrayAfterDelete.Count==0)
+        if(tempGameList.Count > 0 && tempGameList.Count == transformchildCount && savedVideoArrayAfterDelete.Count==0)
         {
             Debug.Log("All Videos deleted");
             CheckDeleteFileInPersistant("savedVideos");

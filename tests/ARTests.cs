@@ -56,6 +56,11 @@ namespace Tests
 			Scan("Clip", () => Count("video: load") == 2);
 			Host.Frames(3);
 			Assert.Single(Regex.Matches(File.ReadAllText(Data("savedVideos")), "clip.png"));
+			File.WriteAllText(Data("savedVideos"), "{}");
+			Host.Execute("click Rescan");
+			Scan("Clip", () => Count("video: load") == 3);
+			Host.Frames(3);
+			Assert.Equal("{}", File.ReadAllText(Data("savedVideos")));
 		}
 
 		[Fact]
@@ -110,6 +115,11 @@ namespace Tests
 			Scan("Car", () => GameObject.Find("CarModel(Clone)") != null);
 			Host.Frames(3);
 			Assert.Single(Regex.Matches(File.ReadAllText(Data("saved3D")), "\"targetName\":\"Car\""));
+			File.WriteAllText(Data("saved3D"), "{}");
+			Host.Execute("click Rescan");
+			Scan("Car", () => GameObject.Find("CarModel(Clone)") != null);
+			Host.Frames(3);
+			Assert.Equal("{}", File.ReadAllText(Data("saved3D")));
 		}
 
 		[Fact]

@@ -52,6 +52,7 @@ namespace Tests
 			Host.Execute("click UI Root/Grid/SavedVideo#3/CheckBox");
 			Assert.Contains("[\"Cancel\"]", Host.Show());
 			Host.Execute("call ToggleVideoDeleteMode ClickedDone");
+			ToggleVideoDeleteMode.getInstance().ClickedDone();
 			Assert.Equal(1, Rows("UI Root/Grid"));
 			Assert.Contains("[\"Delete\"]", Host.Show());
 			Assert.False(File.Exists(Data("shoe.mp4")) || File.Exists(Data("shoe.png")) || File.Exists(Data("cap.m4v")) || File.Exists(Data("cap.png")));
@@ -85,6 +86,8 @@ namespace Tests
 				string grid = scene == "SavedVideos" ? "UI Root/Grid/SavedVideo" : "UI Root/ListPanel/Grid/Saved3DCard";
 				string toggle = scene == "SavedVideos" ? "ToggleVideoDeleteMode" : "Toggle3DDeleteMode";
 				Host.Start(scene);
+				Host.Execute("call " + toggle + " ClickedDelete");
+				Host.Execute("call " + toggle + " ClickedDone");
 				Assert.True(Host.RunUntil(() => GameObject.Find(grid) != null, 5));
 				Host.Execute("call " + toggle + " ClickedDelete");
 				Host.Execute("click " + grid + "#1/CheckBox");
@@ -97,6 +100,31 @@ namespace Tests
 			}
 			Assert.Contains("hat", File.ReadAllText(Data("savedVideos")));
 			Assert.Contains("boat", File.ReadAllText(Data("saved3D")));
+		}
+
+		[Fact]
+		public void SavingAddsTheEntryToItsRecordAndLeavesARecordItCannotReadAsItIs()
+		{
+			void SaveHatAndBoat()
+			{
+				SavedVideosFileOperation.getInstance().WriteVideosToFile(Site + "v/hat.mp4", Site + "t/hat.png", false, "hat", "Acme");
+				Saved3DFileOperation.getInstance().Write3DToFile("3D", "boat", Site + "b/boat", "boat", "", "", new string[0], 1, Site + "t/boat.png", "", "", Vector3.zero, Vector3.one, Quaternion.identity, Vector3.one);
+				Host.Frames(2);
+			}
+			Save("savedVideos", "savedVideosDetails", Video("shoe", false));
+			Save("saved3D", "saved3DDetails", Model("car", 1));
+			Host.Start("Saved3D");
+			SaveHatAndBoat();
+			string videos = File.ReadAllText(Data("savedVideos")), models = File.ReadAllText(Data("saved3D"));
+			Assert.True(videos.Contains("shoe") && videos.Contains("hat") && models.Contains("car") && models.Contains("boat"), videos + models);
+
+			string cutVideos = "{\"savedVideosDetails\":[" + Video("shoe", false), unlistedModel = "{\"saved3DDetails\":" + Model("car", 1) + "}";
+			File.WriteAllText(Data("savedVideos"), cutVideos);
+			File.WriteAllText(Data("saved3D"), unlistedModel);
+			SaveHatAndBoat();
+			Assert.Equal(cutVideos, File.ReadAllText(Data("savedVideos")));
+			Assert.Equal(unlistedModel, File.ReadAllText(Data("saved3D")));
+			Assert.DoesNotContain("exception:", Printed);
 		}
 
 		[Fact]
@@ -137,6 +165,7 @@ namespace Tests
 
 			Host.Execute("click UI Root/ListPanel/Grid/Saved3DCard#2/CheckBox");
 			Host.Execute("call Toggle3DDeleteMode ClickedDone");
+			Toggle3DDeleteMode.getInstance().ClickedDone();
 			Assert.Equal(1, Rows("UI Root/ListPanel/Grid"));
 			Assert.False(File.Exists(Data("boat.android.unity3d")) || File.Exists(Data("boat.png")));
 			Assert.True(File.Exists(Data("car.android.unity3d")));
