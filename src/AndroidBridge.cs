@@ -35,9 +35,11 @@ public class AndroidBridge : MonoBehaviour
 				return;
 			}
 			
-			AndroidJavaClass _class = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject act = _class.GetStatic<AndroidJavaObject>("currentActivity");
-			act.Call("showMessage", defaultTxt);
+			using (AndroidJavaClass _class = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaObject act = _class.GetStatic<AndroidJavaObject>("currentActivity"))
+			{
+				act.Call("showMessage", defaultTxt);
+			}
 		}
 		
 		public static void CallSocialShareAdvanced(string defaultTxt, string subject, string url, string img)
@@ -56,11 +58,11 @@ public class AndroidBridge : MonoBehaviour
 	            imgPath = img;
 	        }
 	
-			AndroidJavaClass _class = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject act = _class.GetStatic<AndroidJavaObject>("currentActivity");
-			
-			
-			act.Call("SocialMessageAdvanced", defaultTxt, subject, url, imgPath);
+			using (AndroidJavaClass _class = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaObject act = _class.GetStatic<AndroidJavaObject>("currentActivity"))
+			{
+				act.Call("SocialMessageAdvanced", defaultTxt, subject, url, imgPath);
+			}
 		}
 
 	

@@ -52,6 +52,7 @@ public class CaptureImageScript : MonoBehaviour, ITrackableEventHandler
     {
         NGUITools.SetActive(PanelSuccess, true);
         yield return new WaitForSeconds(2f);
+        NGUITools.SetActive(PanelSuccess, false);
         NGUITools.SetActive(PanelGUI, true);
     }
 
@@ -82,6 +83,7 @@ public class CaptureImageScript : MonoBehaviour, ITrackableEventHandler
         lblPath.text = "Image store at location:  " + Application.persistentDataPath
              + "/" + imageName;
         mShowImageSelector = true;
+        showHideImageSelector(mShowImageSelector);
         StartCoroutine("HideSuccessMsg");
     }
 

@@ -17,7 +17,7 @@ public class LoadMyAssetBundle : MonoBehaviour
 	public int version = 1;
 	
 	public Vector3 pos = new Vector3 (0, 0, 0);
-	public Quaternion rot = new Quaternion(0, 0, 0, 0);
+	public Quaternion rot = Quaternion.identity;
 	
 	void Start ()
 	{
@@ -81,16 +81,17 @@ public class LoadMyAssetBundle : MonoBehaviour
      	}//if
 		
 		try{
-			FileStream oFile  = new FileStream(filenameInPersistentDataPath, FileMode.Create);
-			
-			oFile.Write (www.bytes, 0, www.bytes.Length);
-			
-			oFile.Close ();
+			using (FileStream oFile  = new FileStream(filenameInPersistentDataPath, FileMode.Create))
+			{
+				oFile.Write (www.bytes, 0, www.bytes.Length);
+			}
 			
 			Debug.Log (" File write Success");	
 		}catch(Exception e)
 		{
 			Debug.Log("Error File write "+e);
+			// A partial file would be loaded later as the cached bundle.
+			File.Delete(filenameInPersistentDataPath);
 		}
 		
 		AddAssetToProject(www.assetBundle);		

@@ -3,7 +3,8 @@ using System.Collections;
 using System.IO;
 
 /// <summary>
-/// Downloads the word filter list, writes it to the QCAR streaming folder, then loads the AR scene.
+/// Downloads the word filter list, writes it to persistentDataPath, then loads the AR scene (also
+/// when the download or the write fails).
 /// </summary>
 public class LoadTextFile : MonoBehaviour {
 
@@ -19,9 +20,8 @@ void Start ()
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
 		Application.backgroundLoadingPriority = ThreadPriority.Low;
-		// The first character of the Unity version is parsed as the major version, so a version of
-		// 10 or above reads as 1.
-		if (Application.platform ==  RuntimePlatform.Android && int.Parse(Application.unityVersion.Substring(0,1)) >= 4)
+		// The part of the Unity version before the first dot is parsed as the major version.
+		if (Application.platform ==  RuntimePlatform.Android && int.Parse(Application.unityVersion.Split('.')[0]) >= 4)
 		{
 			// Android waits 3.5 seconds before the request starts.
 			StartCoroutine(WaitIfAndroidOS(3.5f));
@@ -76,8 +76,10 @@ void
 			} 
 			else if (wwwGetAdminFile.error != null)
 			{
+				Debug.Log("Download Error:- " + wwwGetAdminFile.error);
 				wwwGetAdminFile = null;
 				isDownloadActive = false;
+				LoadScrollView();
 			}
 		}
 	}
@@ -96,16 +98,15 @@ void
 		
 		try{
 			
-			// This is a relative project path, so it resolves against the current working
-			// directory. A failure is only logged, and the scene load is skipped.
+			// Written to persistentDataPath, the one folder a device lets the app write. A failure
+			// is only logged; the scene loads either way.
 			System.IO.File.WriteAllText(
-				"Assets/StreamingAssets/QCAR/DorretecFilterList.lst", strData);
-			
-			LoadScrollView();
+				Application.persistentDataPath + "/DorretecFilterList.lst", strData);
 		}
 		catch(System.Exception e){
 			Debug.Log("Writing file Error:- "+e.Message);
 		}
+		LoadScrollView();
 		
 	}
 
@@ -114,7 +115,7 @@ void
 	bool 
 		CheckFileInPersistant()
 	{
-		string pathString = "Assets/StreamingAssets/QCAR/DorretecFilterList.lst";
+		string pathString = Application.persistentDataPath + "/DorretecFilterList.lst";
 		
 		if(System.IO.File.Exists(pathString))
 		{

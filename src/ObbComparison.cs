@@ -28,12 +28,11 @@ public class ObbComparison: Comparer<WordResult>
 	
 	private static int CompareX(OrientedBoundingBox box1, OrientedBoundingBox box2)
 	{
-		// Never returns 0, so equal centres give -1 in both directions.
-		return box1.Center.x > box2.Center.x ? 1 : -1;
+		return box1.Center.x.CompareTo(box2.Center.x);
 	}
 	
 	private static int CompareY(OrientedBoundingBox box1, OrientedBoundingBox box2)
 	{
-		return box1.Center.y > box2.Center.y ? 1 : -1;
+		return box1.Center.y.CompareTo(box2.Center.y);
 	}
 }

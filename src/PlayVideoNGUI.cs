@@ -45,8 +45,8 @@ public class PlayVideoNGUI : MonoBehaviour
     void Start()
     {
         
-        // Setup only runs when m_path is set in the Inspector, while OnDestroy calls Deinit
-        // without checking, so the player must exist by then.
+        // Setup only runs when m_path is set in the Inspector; OnDestroy and OnClick skip a
+        // player that was never made.
         if (m_path != null)
         {
             mVideoPlayer = new VideoPlayerHelper();
@@ -85,7 +85,8 @@ public class PlayVideoNGUI : MonoBehaviour
 
     void OnDestroy()
     {
-        mVideoPlayer.Deinit();
+        if (mVideoPlayer != null)
+            mVideoPlayer.Deinit();
     }
 
     void InitVideoTexture()
@@ -101,7 +102,8 @@ public class PlayVideoNGUI : MonoBehaviour
    
     void OnClick()
     {
-        VideoPlayer.Play(true, 0.0f);
+        if (VideoPlayer != null)
+            VideoPlayer.Play(true, 0.0f);
     }
     // Update is called once per frame
     void Update()

@@ -34,9 +34,10 @@ public class RotateWithMouse : MonoBehaviour {
 			float X = Input.GetAxis("Mouse X") * sensitivityX;
 			float Y = Input.GetAxis("Mouse Y") * sensitivityY;
 			// Axis values are in degrees per frame scaled by sensitivity; RotateAroundLocal takes
-			// radians, hence Deg2Rad.
-			transform.RotateAroundLocal(cameraTm.up,-1f * Mathf.Deg2Rad * X);
-			transform.RotateAroundLocal(cameraTm.right,1f * Mathf.Deg2Rad * Y);
+			// radians, hence Deg2Rad, and a local axis, hence the camera's axes turned into the
+			// model's own frame.
+			transform.RotateAroundLocal(Quaternion.Inverse(transform.rotation) * cameraTm.up,-1f * Mathf.Deg2Rad * X);
+			transform.RotateAroundLocal(Quaternion.Inverse(transform.rotation) * cameraTm.right,1f * Mathf.Deg2Rad * Y);
 		}
 	}
 }

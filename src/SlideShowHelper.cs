@@ -25,7 +25,7 @@ int indexCurrentImage =0;
 			indexCurrentImage = 0;
 		}
 		
-		if(ImageArray!=null)
+		if(ImageArray!=null && ImageArray.Length>0)
 		{
 			// Sets the material's texture, which the UITexture may share with other widgets using
 			// that material.
@@ -46,7 +46,7 @@ int indexCurrentImage =0;
 		{
 			indexCurrentImage = ImageArray.Length - 1;
 		}
-		if(ImageArray!=null)
+		if(ImageArray!=null && ImageArray.Length>0)
 		{
 			TargetObjectTexture.material.mainTexture = ImageArray[indexCurrentImage];
 		}

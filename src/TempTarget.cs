@@ -104,6 +104,7 @@ public class TempTarget : MonoBehaviour
 				Debug.LogError("Error downloading json");
 				this.isLoadingTargetData = false;
 			}
+			this.mJsonTargetInfo.Dispose();
 		}
 	}
 }

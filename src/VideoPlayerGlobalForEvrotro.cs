@@ -34,10 +34,10 @@ public class VideoPlayerGlobalForEvrotro : MonoBehaviour {
     private float mSeekPosition = 0.0f;
 
     // flags
-    private bool mIsInited = true;
+    private bool mIsInited = false;
     /// <summary>
-    /// Both flags start true so Update does nothing until SetPath calls InitVariables and clears
-    /// them.
+    /// Update does nothing until SetPath calls InitVariables, which sets setActive and clears
+    /// both flags; mIsInited starts false so a pause before then releases nothing.
     /// </summary>
     private bool mIsPrepared = true;
 
@@ -114,9 +114,11 @@ public class VideoPlayerGlobalForEvrotro : MonoBehaviour {
         mIsInited = false;
         mIsPrepared = false;
         setActive = true;
-        // Marks that the video should start as soon as it is ready; CancelVideoPlay clears this to
-        // stop the start.
-        videoPlayed = true;
+        // A failed load disabled the component; a new path polls again.
+        enabled = true;
+        // Marks that the video should start as soon as it is ready when autoplay is set;
+        // CancelVideoPlay clears this to stop the start.
+        videoPlayed = m_autoPlay;
     }
 
     // Update is called once per frame

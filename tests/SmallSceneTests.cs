@@ -50,6 +50,7 @@ namespace Tests
 			Assert.Equal(Application.BlankPng, File.ReadAllBytes(photo));
 			Assert.Equal("Image store at location:  " + DataPath + "/" + Path.GetFileName(photo), Host.Find("LabelPath").GetComponent<UILabel>().text);
 			Assert.True(Host.RunUntil(() => Active("UI Root/PanelGUI"), 3));
+			Assert.True(Host.Find("ImageTarget/Image2").renderer.enabled);
 
 			Host.Tap(240, 100);
 			Host.Wait(0.6f);
@@ -93,23 +94,16 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TextFileWritesTheFilterListToTheStreamingFolderThenOpensTheARSceneAndLogsAWriteFailure()
+		public void TextFileWritesTheFilterListToTheDeviceThenOpensTheARSceneAlsoWhenTheDownloadFails()
 		{
-			string before = Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory(Path.GetDirectoryName(DataPath));
-			try
-			{
-				Serve(FilterUrl, "paint\nwall\n");
-				Host.Start("TextFile");
-				Assert.True(Host.RunUntil(() => Printed.Contains("Writing file Error"), Download));
-				Assert.Equal("TextFile", Engine.CurrentScene);
+			Serve(FilterUrl, "paint\nwall\n");
+			Host.Start("TextFile");
+			Assert.True(Host.RunUntil(() => Engine.CurrentScene == "DorretecCloud", Download));
+			Assert.Equal("paint\nwall\n", File.ReadAllText(Data("DorretecFilterList.lst")));
 
-				Directory.CreateDirectory("Assets/StreamingAssets/QCAR");
-				Host.Start("TextFile");
-				Assert.True(Host.RunUntil(() => Engine.CurrentScene == "DorretecCloud", Download));
-				Assert.Equal("paint\nwall\n", File.ReadAllText("Assets/StreamingAssets/QCAR/DorretecFilterList.lst"));
-			}
-			finally { Directory.SetCurrentDirectory(before); }
+			File.Delete(Path.Combine(ContentRoot, "203.0.113.10/unityData/DorretecShowcase/AR/TextAR/DorretecFilterList.lst"));
+			Host.Start("TextFile");
+			Assert.True(Host.RunUntil(() => Engine.CurrentScene == "DorretecCloud", Download));
 		}
 
 		[Fact]
@@ -169,11 +163,17 @@ namespace Tests
 			Assert.True(Host.RunUntil(() => Printed.Contains("video: play http://videos.example/demo.mp4 fullscreen from 0"), 1));
 			Host.Frames(1);
 			Assert.False(Host.Find("ARCamera").GetComponent<QCARBehaviour>().enabled);
+			int Plays() => Printed.Split("video: play http://videos.example/demo.mp4").Length - 1;
+			Host.Execute("call Player SetPath http://videos.example/demo.mp4 False False");
+			Host.Frames(3);
+			Assert.Equal(1, Plays());
 
 			Host.Execute("call Player SetPath http://videos.example/gone.mp4 True False");
 			Host.Frames(2);
 			Assert.Contains("video: load http://videos.example/gone.mp4 (not found)", Printed);
 			Assert.DoesNotContain("video: play http://videos.example/gone.mp4", Printed);
+			Host.Execute("call Player SetPath http://videos.example/demo.mp4 True False");
+			Assert.True(Host.RunUntil(() => Plays() == 2, 1));
 		}
 
 		[Fact]
@@ -227,6 +227,10 @@ namespace Tests
 			Assert.Equal(210f, Host.Find("Model").transform.localEulerAngles.y, 2);
 			Host.Execute("frames 3");
 			Assert.Equal(210f, Host.Find("Model").transform.localEulerAngles.y, 2);
+			Host.Execute("mousedrag 0 6");
+			float rise = Host.Find("Model").transform.forward.y;
+			Host.Execute("mousedrag 10 0");
+			Assert.Equal(rise, Host.Find("Model").transform.forward.y, 3);
 
 			Host.Execute("gyro 0 0 0.3826834 0.9238795");
 			Host.Wait(2);
@@ -245,6 +249,7 @@ namespace Tests
 			};
 			words.Sort(new ObbComparison());
 			Assert.Equal(new[] { "the", "paint", "wall" }, words.Select(w => w.Text));
+			Assert.Equal(0, new ObbComparison().Compare(words[0], new WordResult("the", words[0].Obb)));
 		}
 
 		[Fact]

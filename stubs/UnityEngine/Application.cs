@@ -278,12 +278,13 @@ namespace UnityEngine
 	}
 
 	/// <summary>The Android bridge: records and prints each call.</summary>
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		protected readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 		public void Call(string methodName, params object[] args) =>
 			Engine.Print("android: " + className + "." + methodName + "(" + string.Join(", ", args.Select(a => "\"" + a + "\"")) + ")");
+		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
