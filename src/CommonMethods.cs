@@ -20,7 +20,7 @@ public class CommonMethods : MonoBehaviour {
 	/// </returns>
 	public static CommonMethods getInstance() {
 		if (commonMethods == null) {
-			commonMethods = new CommonMethods();
+			commonMethods = new GameObject("CommonMethods").AddComponent<CommonMethods>();
 		}
 		return commonMethods; 
 	}
@@ -115,7 +115,9 @@ public class CommonMethods : MonoBehaviour {
 	/// </summary>
 	public static void StopAllVideos() {
 		VideoPlayerGlobal videoPlayer = (VideoPlayerGlobal)FindObjectOfType(typeof(VideoPlayerGlobal));	
-		videoPlayer.CancelVideoPlay();
+		if (videoPlayer != null) {
+			videoPlayer.CancelVideoPlay();
+		}
 	}
 	
 	/// <summary>

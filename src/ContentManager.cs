@@ -659,6 +659,9 @@ public class ContentManager : MonoBehaviour {
 				ErrorMsg.New("Error Download Contents",imgfile.error);
 				print("Contents Download Error:-" + imgfile.error);
 				imgfile = null;
+				downloadIsInProgress = false;
+				isWaitActive = false;
+				NGUITools.SetActive(panelDownloadProgress,false);
 			}
 		}
 	}

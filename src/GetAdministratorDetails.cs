@@ -108,6 +108,7 @@ public class GetAdministratorDetails : MonoBehaviour
 			}
 			else if (this.wwwGetAdminFile.error != null)
 			{
+				ErrorMsg.New("Error Loading Admin Details", this.wwwGetAdminFile.error);
 				this.wwwGetAdminFile = null;
 				this.isDownloadActive = false;
 			}

@@ -81,11 +81,15 @@ void Update ()
 			{	 
 				Debug.Log ("URL:-" + wwwGetClientFile.url + " ,Progress:- " + wwwGetClientFile.progress);
 				ParseClient(wwwGetClientFile.text);
+				wwwGetClientFile.Dispose();
 				wwwGetClientFile = null;
 				isDownloadActive = false;
 			} 
 			else if (wwwGetClientFile.error != null)
 			{
+				ErrorMsg.New("Error Loading Catalogue", wwwGetClientFile.error);
+				ShowHideObject(waitSpinner, false);
+				wwwGetClientFile.Dispose();
 				wwwGetClientFile = null;
 				isDownloadActive = false;
 			}
@@ -116,6 +120,7 @@ void Update ()
 		{
 			ErrorMsg.New("JSON parsing", e.Message);
 		}
+		ShowHideObject(waitSpinner, false);
 	}
 	
 	

@@ -87,7 +87,8 @@ public class PlayAudioFile : MonoBehaviour
 		RaycastHit hit = new RaycastHit ();
 		if (panelPlayBtn.collider.Raycast (ray, out hit, 10000f)) {
 			
-			if(isMyAudioPlaying)
+			// A clip that played to its end is not playing any more, so the tap plays it again.
+			if(isMyAudioPlaying && audio.isPlaying)
 			{
 				PlayBookAudio(true);
 			}else{

@@ -95,7 +95,8 @@ public class SlideShowAR : MonoBehaviour {
 	
 	private void InitSlidesList(Slides[] showARClass)
 	{
-		listSlides = new List<GameObject>();
+		// With no slides the list stays unset, so nothing indexes an empty list.
+		listSlides = showARClass.Length > 0 ? new List<GameObject>() : null;
 		firstDownloadStart = true;
 		foreach(Slides sl in showARClass)
 		{

@@ -296,7 +296,7 @@ public class TargetARParser
 		if (gameOBJ != null) {
 			return gameOBJ.transform.rotation;
 		}
-        return new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+        return Quaternion.identity;
     }
 	/// <summary>
 	/// Returns the saved scale; falls back to (0.1, 0.1, 0.1) when there is no live GameObject.

@@ -126,8 +126,8 @@ public class VideoPlayerGlobal : MonoBehaviour
                 {
                     Debug.Log("Could not initialize video player");
                     HandleStateChange(VideoPlayerHelper.MediaState.ERROR);
-                    // Disabling the component stops all later Update calls; only re-enabling the
-                    // component resumes polling.
+                    // Disabling the component stops all later Update calls until SetPath enables it
+                    // again.
                     enabled = false;
                     ShowHideSpinner(false);
                     return;
@@ -244,6 +244,8 @@ public class VideoPlayerGlobal : MonoBehaviour
         m_path = mPath;
         m_autoPlay = mAutoPlay;
         enablePelviviaScript = mEnablePelviviaScript;
+        // A failed init or load disables the component; a new path enables it again.
+        enabled = true;
         InitVariables();
     }
 

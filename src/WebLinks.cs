@@ -169,6 +169,15 @@ public class WebLinks : MonoBehaviour
 
 	#region PRIVATE_METHODS
 
+    private static string GetCachePath(string fileName)
+    {
+        string baseDir = Path.GetFullPath(Application.persistentDataPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+        string fullPath = Path.GetFullPath(Path.Combine(baseDir, fileName));
+        if (!fullPath.StartsWith(baseDir + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+            throw new IOException("Cache file is outside the data folder: " + fileName);
+        return fullPath;
+    }
+
     private void DownloadTextureImage()
     {
         if (wwwFetchTexture != null)
@@ -184,7 +193,7 @@ public class WebLinks : MonoBehaviour
                 {
                     try
                     {
-                        string path = Application.persistentDataPath + "/" + Name.Replace(" ", string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4);
+                        string path = GetCachePath(Name.Replace(" ", string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4));
                         File.WriteAllBytes(path, wwwFetchTexture.bytes);
                     }
                     catch (Exception ex)
@@ -214,12 +223,12 @@ public class WebLinks : MonoBehaviour
         preVersion -= 1;
         try
         {
-            if (File.Exists(Application.persistentDataPath + "/" + Name.Replace(" ", string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4)))
+            if (File.Exists(GetCachePath(Name.Replace(" ", string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
             {
-                File.Delete(Application.persistentDataPath + "/" + Name.Replace(" ", string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4));
+                File.Delete(GetCachePath(Name.Replace(" ", string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4)));
                 return false;
             }
-            else if (File.Exists(Application.persistentDataPath + "/" + Name.Replace(" ", string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4)))
+            else if (File.Exists(GetCachePath(Name.Replace(" ", string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
             {
                 return true;
             }

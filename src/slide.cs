@@ -218,6 +218,10 @@ public class slide : MonoBehaviour {
 			}
 			else if(wwwFetchTexture.error != null)
 			{
+				if (slideShowAR != null)
+				{
+					slideShowAR.ShowHideWaitSpinner(false);
+				}
 				wwwFetchTexture = null;
 				isDownloadActive = false;	
 			}

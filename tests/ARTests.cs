@@ -153,7 +153,8 @@ namespace Tests
 			Host.Execute("click Rescan");
 			Scan("Broken", () => Host.Show().Contains("[\"Error Download Contents\"]"));
 			Host.Frames(1);
-			Assert.Matches(@"^\d+%$", Host.Find("UI Root/DownloadProgress/DownloadNotification").GetComponent<UILabel>().text);
+			Assert.Null(GameObject.Find("UI Root/DownloadProgress"));
+			Assert.NotNull(GameObject.Find("UI Root/RescanPanel/Rescan"));
 
 			Host.Execute("key Escape");
 			Host.Execute("click CloseDialog");

@@ -65,6 +65,11 @@ namespace Tests
 			Tap(120, 600);
 			Assert.Equal(2, Count("audio: stop"));
 			Assert.Contains("video: play " + Media + "clip.mp4 fullscreen", Printed);
+			File.Delete(Path.Combine(ContentRoot, "media.example", "ar", "clip.mp4"));
+			Tap(120, 600);
+			Serve(Media + "clip.mp4", "video");
+			Tap(120, 600);
+			Assert.Equal(2, Count("video: play " + Media + "clip.mp4 fullscreen"));
 			Tap(120, 400);
 			Assert.Contains("open-url: http://shop.example/", Printed);
 		}

@@ -49,6 +49,14 @@ namespace Tests
 			Assert.Contains("\"isDefault\":false,\"currentClientName\":\"Acme Co\",\"accessKey\":\"a7\"", File.ReadAllText(Data("splashScreen")));
 			Assert.True(File.Exists(Data("splashscreen_Acme Co")));
 			Assert.Equal(("a7", "s7", "Acme Co", Site + "t7/"), (Handed("accessKey"), Handed("secreteKey"), Handed("arHeaderText"), Handed("targetUrl")));
+
+			// No active client, then no catalogue at all: the spinner goes, and a failed download says so.
+			Serve(Cat, "{\"clientCatalogue\":[" + Client("8", "Gone", "a8", false, false) + "]}");
+			Host.Execute("load ScrollView");
+			Assert.True(Host.RunUntil(() => !Host.Show().Contains("art:spinner"), 5));
+			File.Delete(Path.Combine(ContentRoot, "ar-content.example", "cat.txt"));
+			Host.Execute("load ScrollView");
+			Assert.True(Host.RunUntil(() => Host.Show().Contains("[\"Error Loading Catalogue\"]") && !Host.Show().Contains("art:spinner"), 5));
 		}
 
 		[Fact]

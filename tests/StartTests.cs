@@ -32,6 +32,9 @@ namespace Tests
 		[Fact]
 		public void SplashShowsTheErrorPanelWhenTheAdminFileIsMissingAndTryAgainRetries()
 		{
+			Host.Start("AdminDetails");
+			Assert.True(Host.RunUntil(() => Host.Show().Contains("[\"Error Loading Admin Details\"]"), 6));
+
 			Host.Start("Splash");
 			Assert.True(Host.RunUntil(() => GameObject.Find("UI Root/ErrorPanel") != null, 5));
 
