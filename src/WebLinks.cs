@@ -169,15 +169,6 @@ public class WebLinks : MonoBehaviour
 
 	#region PRIVATE_METHODS
 
-    private static string GetCachePath(string fileName)
-    {
-        string baseDir = Path.GetFullPath(Application.persistentDataPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
-        string fullPath = Path.GetFullPath(Path.Combine(baseDir, fileName));
-        if (!fullPath.StartsWith(baseDir + Path.DirectorySeparatorChar, StringComparison.Ordinal))
-            throw new IOException("Cache file is outside the data folder: " + fileName);
-        return fullPath;
-    }
-
     private void DownloadTextureImage()
     {
         if (wwwFetchTexture != null)
@@ -193,7 +184,7 @@ public class WebLinks : MonoBehaviour
                 {
                     try
                     {
-                        string path = GetCachePath(Name.Replace(" ", string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4));
+                        string path = slide.GetCachePath(Name.Replace(" ", string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4));
                         File.WriteAllBytes(path, wwwFetchTexture.bytes);
                     }
                     catch (Exception ex)
@@ -223,12 +214,12 @@ public class WebLinks : MonoBehaviour
         preVersion -= 1;
         try
         {
-            if (File.Exists(GetCachePath(Name.Replace(" ", string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
+            if (File.Exists(slide.GetCachePath(Name.Replace(" ", string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
             {
-                File.Delete(GetCachePath(Name.Replace(" ", string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4)));
+                File.Delete(slide.GetCachePath(Name.Replace(" ", string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4)));
                 return false;
             }
-            else if (File.Exists(GetCachePath(Name.Replace(" ", string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
+            else if (File.Exists(slide.GetCachePath(Name.Replace(" ", string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
             {
                 return true;
             }

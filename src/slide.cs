@@ -173,7 +173,7 @@ public class slide : MonoBehaviour {
 		}
 	}
 	
-	private static string GetCachePath(string fileName)
+	internal static string GetCachePath(string fileName)
 	{
 		string baseDir = Path.GetFullPath(Application.persistentDataPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
 		string fullPath = Path.GetFullPath(Path.Combine(baseDir, fileName));
