@@ -32,10 +32,10 @@ public class VideoPlayerGlobal : MonoBehaviour
     private float mSeekPosition = 0.0f;
 
     // flags
-    private bool mIsInited = true;
+    private bool mIsInited = false;
     /// <summary>
-    /// Both flags start true so Update does nothing until SetPath calls InitVariables and clears
-    /// them.
+    /// Update does nothing until SetPath calls InitVariables, which sets setActive and clears
+    /// both flags; mIsInited starts false so a pause before then releases nothing.
     /// </summary>
     private bool mIsPrepared = true;
 
