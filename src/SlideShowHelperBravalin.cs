@@ -14,7 +14,6 @@ string[] fileName;
 Texture2D defaultImage;
 Texture2D shownImage;
 
-WWW imgfile;
 bool isReady = false;
 
 	// Use this for initialization
