@@ -119,9 +119,9 @@ public class GetAdministratorDetails : MonoBehaviour
 	{
 		try
 		{
-			JSON jSON = new JSON();
-			jSON.serialized = str;
-			AdminParser nParser = (AdminParser)jSON.ToJSON("adminDetails");
+			JSON json = new JSON();
+			json.serialized = str;
+			AdminParser nParser = (AdminParser)json.ToJSON("adminDetails");
 			this.SetAdminDetails(nParser);
 		}
 		catch (Exception ex)

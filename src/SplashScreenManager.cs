@@ -139,10 +139,10 @@ public class SplashScreenManager : MonoBehaviour
 
 	private void ReadSplashScreen(string strText)
 	{
-		JSON jSON = new JSON();
-		jSON.serialized = strText;
-		Debug.Log("ReadSplashScreen DATA length:- " + (jSON.serialized != null ? jSON.serialized.Length : 0));
-		AppConstantsParser appConstantsParser = (AppConstantsParser)jSON.ToJSON("splashScreenDetails");
+		JSON json = new JSON();
+		json.serialized = strText;
+		Debug.Log("ReadSplashScreen DATA length:- " + (json.serialized != null ? json.serialized.Length : 0));
+		AppConstantsParser appConstantsParser = (AppConstantsParser)json.ToJSON("splashScreenDetails");
 		if (appConstantsParser.getIsDefault())
 		{
 			this.GetAdminDetails();
@@ -323,9 +323,9 @@ public class SplashScreenManager : MonoBehaviour
 	{
 		try
 		{
-			JSON jSON = new JSON();
-			jSON.serialized = str;
-			AdminParser nParser = (AdminParser)jSON.ToJSON("adminDetails");
+			JSON json = new JSON();
+			json.serialized = str;
+			AdminParser nParser = (AdminParser)json.ToJSON("adminDetails");
 			this.SetAdminDetails(nParser);
 		}
 		catch (Exception ex)
