@@ -121,8 +121,8 @@ public class GetAdministratorDetails : MonoBehaviour
 		{
 			JSON json = new JSON();
 			json.serialized = str;
-			AdminParser nParser = (AdminParser)json.ToJSON("adminDetails");
-			this.SetAdminDetails(nParser);
+			AdminParser adminParser = (AdminParser)json.ToJSON("adminDetails");
+			this.SetAdminDetails(adminParser);
 		}
 		catch (Exception ex)
 		{
@@ -130,20 +130,20 @@ public class GetAdministratorDetails : MonoBehaviour
 		}
 	}
 
-	private void SetAdminDetails(AdminParser nParser)
+	private void SetAdminDetails(AdminParser adminParser)
 	{
 		Debug.Log(string.Concat(new string[]
 		{
 			"Version:- ",
-			nParser.getVersion(),
+			adminParser.getVersion(),
 			" ,ClientCatUrl: ",
-			nParser.getClientCatalogueUrl()
+			adminParser.getClientCatalogueUrl()
 		}));
 		GlobalVariables globalVariables = GlobalVariables.getInstance();
-		globalVariables.setClientCatalogueJSON(nParser.getClientCatalogueUrl());
-		globalVariables.setVersion(int.Parse(nParser.getVersion()));
-		globalVariables.setTargetUrl(nParser.getTargetUrlDefault());
-		GameObject.Find("GlobalVariableGameObject").GetComponent<GlobalVariableInterScene>().setClientCatalogueJSON(nParser.getClientCatalogueUrl());
+		globalVariables.setClientCatalogueJSON(adminParser.getClientCatalogueUrl());
+		globalVariables.setVersion(int.Parse(adminParser.getVersion()));
+		globalVariables.setTargetUrl(adminParser.getTargetUrlDefault());
+		GameObject.Find("GlobalVariableGameObject").GetComponent<GlobalVariableInterScene>().setClientCatalogueJSON(adminParser.getClientCatalogueUrl());
 		base.StartCoroutine("WaitForScreenShot");
 	}
 

@@ -325,8 +325,8 @@ public class SplashScreenManager : MonoBehaviour
 		{
 			JSON json = new JSON();
 			json.serialized = str;
-			AdminParser nParser = (AdminParser)json.ToJSON("adminDetails");
-			this.SetAdminDetails(nParser);
+			AdminParser adminParser = (AdminParser)json.ToJSON("adminDetails");
+			this.SetAdminDetails(adminParser);
 		}
 		catch (Exception ex)
 		{
@@ -334,22 +334,22 @@ public class SplashScreenManager : MonoBehaviour
 		}
 	}
 
-	private void SetAdminDetails(AdminParser nParser)
+	private void SetAdminDetails(AdminParser adminParser)
 	{
 		Debug.Log(string.Concat(new string[]
 		{
 			"Version:- ",
-			nParser.getVersion(),
+			adminParser.getVersion(),
 			" ,ClientCatUrl: ",
-			nParser.getClientCatalogueUrl(),
+			adminParser.getClientCatalogueUrl(),
 			" ,DefaultTargetUr: ",
-			nParser.getTargetUrlDefault()
+			adminParser.getTargetUrlDefault()
 		}));
 		if (this.globalVariableInterScene != null)
 		{
-			this.globalVariableInterScene.setClientCatalogueJSON(nParser.getClientCatalogueUrl());
-			this.globalVariableInterScene.setVersion(int.Parse(nParser.getVersion()));
-			this.globalVariableInterScene.setDefaultTargetUrl(nParser.getTargetUrlDefault());
+			this.globalVariableInterScene.setClientCatalogueJSON(adminParser.getClientCatalogueUrl());
+			this.globalVariableInterScene.setVersion(int.Parse(adminParser.getVersion()));
+			this.globalVariableInterScene.setDefaultTargetUrl(adminParser.getTargetUrlDefault());
 		}
 		base.StartCoroutine("WaitForScreenShot");
 	}
