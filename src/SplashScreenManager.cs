@@ -142,7 +142,7 @@ public class SplashScreenManager : MonoBehaviour
 		JSON json = new JSON();
 		json.serialized = strText;
 		Debug.Log("ReadSplashScreen DATA length:- " + (json.serialized != null ? json.serialized.Length : 0));
-		AppConstantsParser appConstantsParser = (AppConstantsParser)json.ToJSON("splashScreenDetails");
+		AppConstantsParser appConstantsParser = (AppConstantsParser)json.ToJSON(JSON_HEADER);
 		if (appConstantsParser.getIsDefault())
 		{
 			this.GetAdminDetails();
