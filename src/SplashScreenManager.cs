@@ -206,9 +206,9 @@ public class SplashScreenManager : MonoBehaviour
 					" ,Progress:- ",
 					this.wwwGetSplashScreenImg.progress.ToString()
 				}));
-				Texture2D texture2D = new Texture2D(96, 96, TextureFormat.RGBA32, false);
-				this.wwwGetSplashScreenImg.LoadImageIntoTexture(texture2D);
-				this.PortraitTextureAndroid = texture2D;
+				Texture2D splashTexture = new Texture2D(96, 96, TextureFormat.RGBA32, false);
+				this.wwwGetSplashScreenImg.LoadImageIntoTexture(splashTexture);
+				this.PortraitTextureAndroid = splashTexture;
 				this.GetAdminDetails();
 				this.wwwGetSplashScreenImg = null;
 				this.isSplashImgDownloadActive = false;
@@ -267,12 +267,12 @@ public class SplashScreenManager : MonoBehaviour
 
 	private void SaveTextToFile(string strData)
 	{
-		string path = "DorretecFilterList.lst";
+		string filterListName = "DorretecFilterList.lst";
 		try
 		{
-			string text = Application.persistentDataPath + "/" + path;
-			Debug.Log("Persistant Path:- " + text);
-			File.WriteAllText(text, strData);
+			string filterListPath = Application.persistentDataPath + "/" + filterListName;
+			Debug.Log("Persistant Path:- " + filterListPath);
+			File.WriteAllText(filterListPath, strData);
 			base.StartCoroutine("WaitForScreenShot");
 		}
 		catch (Exception ex)
