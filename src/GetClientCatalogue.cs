@@ -107,13 +107,13 @@ void Update ()
 		{
 		JSON json = new JSON();
 		json.serialized = str;
-		ClientCatalogueJSONParser[] Nparser = ClientCatalogueJSONParser.Array(json.ToArray<JSON>("clientCatalogue"));
-		foreach(ClientCatalogueJSONParser nParser in Nparser)
+		ClientCatalogueJSONParser[] clientParsers = ClientCatalogueJSONParser.Array(json.ToArray<JSON>("clientCatalogue"));
+		foreach(ClientCatalogueJSONParser clientParser in clientParsers)
 		{
-			if(nParser.getIsActive())
+			if(clientParser.getIsActive())
 			{
 				
-				AddClientList(nParser);
+				AddClientList(clientParser);
 			}
 		}
 	}catch(System.Exception e)
@@ -125,16 +125,16 @@ void Update ()
 	
 	
 	private void 
-		AddClientList(ClientCatalogueJSONParser nParser)
+		AddClientList(ClientCatalogueJSONParser clientParser)
 	{
 		// The prefab itself is filled with details before NGUITools.AddChild copies it, so each
 		// child keeps its own client's values.
 		ClientCatalogueSelection clientCatSelection = clientCatloguePrefab.GetComponent<ClientCatalogueSelection>();
 		
 		// A client named "Default" is shown as XPLOAR.
-		clientCatSelection.setClientDetails ( nParser.getAccessKey(), nParser.getSecreteKey(), (nParser.getClientName().Equals("Default"))?"XPLOAR":nParser.getClientName(),
-			nParser.getLogoUrl(), nParser.getEnableMyTheme(), nParser.getAndroidPortraitl(), nParser.getIpadPortrait(), 
-			nParser.getIphonePortrait(), nParser.getTargetFileUrl(), nParser.getClientID() );
+		clientCatSelection.setClientDetails ( clientParser.getAccessKey(), clientParser.getSecreteKey(), (clientParser.getClientName().Equals("Default"))?"XPLOAR":clientParser.getClientName(),
+			clientParser.getLogoUrl(), clientParser.getEnableMyTheme(), clientParser.getAndroidPortraitl(), clientParser.getIpadPortrait(), 
+			clientParser.getIphonePortrait(), clientParser.getTargetFileUrl(), clientParser.getClientID() );
 		
 		NGUITools.AddChild(CLientGrid, clientCatloguePrefab);
 
