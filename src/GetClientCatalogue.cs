@@ -138,11 +138,11 @@ void Update ()
 		
 		NGUITools.AddChild(CLientGrid, clientCatloguePrefab);
 
-		UIGrid drwaGrip = CLientGrid.GetComponent<UIGrid>();
-		drwaGrip.Reposition();
+		UIGrid grid = CLientGrid.GetComponent<UIGrid>();
+		grid.Reposition();
 		// Setting repositionNow asks NGUI to lay the grid out again later, so entries added after
 		// this one are also placed.
-		drwaGrip.repositionNow =true;
+		grid.repositionNow =true;
 		
 
 		ShowHideObject(waitSpinner, false);
