@@ -256,15 +256,15 @@ void
 		
 	}
 	
-	private void ShowHideObject(GameObject AugmentationObject, bool isSetAcivate)
+	private void ShowHideObject(GameObject spinnerPrefab, bool isSetAcivate)
 	{
 		
 		
-		if(AugmentationObject != null)
+		if(spinnerPrefab != null)
 		{
 			// This always instantiates the prefab and ignores the flag, so it only ever shows a
 			// spinner.
-			currentWaitSpinner = (GameObject)Instantiate(AugmentationObject);
+			currentWaitSpinner = (GameObject)Instantiate(spinnerPrefab);
 		}
 	}
 	

@@ -160,9 +160,9 @@ void Update ()
 	
 	
 	
-	private void ShowHideObject(GameObject AugmentationObject, bool isSetAcivate)
+	private void ShowHideObject(GameObject spinnerPrefab, bool isSetAcivate)
 	{
-		if(AugmentationObject != null)
+		if(spinnerPrefab != null)
 		{
 			if(isSetAcivate)
 				currentWaitSpinner = NGUITools.AddChild(spinnerHolder, waitSpinner);
