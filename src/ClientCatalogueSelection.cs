@@ -277,13 +277,13 @@ void
 		CheckFileInPersistant()
 	{
 		
-		bool delReturn = false;
-		int latestVersion = int.Parse(version);
-		latestVersion = latestVersion -1;
+		bool isLogoCached = false;
+		int previousVersion = int.Parse(version);
+		previousVersion = previousVersion -1;
 		
 		try
 		{
-			string previousPath = PersistentFilePath(clientNameString.Replace( " ", string.Empty ) + latestVersion.ToString());
+			string previousPath = PersistentFilePath(clientNameString.Replace( " ", string.Empty ) + previousVersion.ToString());
 			bool exist = previousPath != null && System.IO.File.Exists (previousPath);
 			if (exist )
 			{	
@@ -296,10 +296,10 @@ void
 			
 			if(exist)
 			{
-				delReturn = true;
+				isLogoCached = true;
 			}
 			
-			return delReturn;
+			return isLogoCached;
 		}catch(System.Exception e)
 		{
 			Debug.Log("Error File check: "+e);
