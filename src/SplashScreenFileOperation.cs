@@ -36,7 +36,7 @@ public class SplashScreenFileOperation : MonoBehaviour {
 	/// Drops the request and clears the flag once it has finished or failed; the downloaded data
 	/// itself is not kept.
 	/// </summary>
-	private void GetVideoDetailsFromFile(){
+	private void GetSplashScreenDetailsFromFile(){
 		
 		if(wwwGetSplashScreenFile!=null){
 			
