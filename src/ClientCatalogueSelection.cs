@@ -202,7 +202,7 @@ void
 			} 
 			else if (wwwFetchSplashScreen.error != null)
 			{
-				Debug.Log("JSON parsing Error:- "+wwwFetchSplashScreen.error.ToString());
+				Debug.Log("JSON parsing Error:- "+wwwFetchSplashScreen.error);
 				SplashScreenFileOperation.getInstance().WriteDetailsToFile(true, string.Empty, string.Empty, string.Empty);
 				wwwFetchSplashScreen = null;
 				isSplashDownoadActive = false;
