@@ -178,7 +178,7 @@ public class SplashScreenManager : MonoBehaviour
 
 	private bool CheckFileInPersistant()
 	{
-		return File.Exists(this.deviceSplashScreenPath) ? true : false;
+		return File.Exists(this.deviceSplashScreenPath);
 	}
 
 	private void LoadARScene()
