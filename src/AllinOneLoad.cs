@@ -58,21 +58,21 @@ public class AllinOneLoad : MonoBehaviour
 
 	public void ProcessTarget(string text)
 	{
-		JSON jSON = new JSON();
-		jSON.serialized = text;
-		AllInOneParser allInOneParser = (AllInOneParser)jSON.ToJSON("targetDetails");
+		JSON json = new JSON();
+		json.serialized = text;
+		AllInOneParser allInOneParser = (AllInOneParser)json.ToJSON("targetDetails");
 		if (allInOneParser.getVideoArClass() != null)
 		{
 			AllInOneParser.VideoArClass[] videoArClass = allInOneParser.getVideoArClass();
 			for (int i = 0; i < videoArClass.Length; i++)
 			{
-				AllInOneParser.VideoArClass videoArClass2 = videoArClass[i];
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.videoARGameObject, videoArClass2.getPosition(), Quaternion.identity);
-				VideoAR component = gameObject.GetComponent<VideoAR>();
-				component.initVideoAR(videoArClass2.getVideoName(), videoArClass2.getSaveImgToDevice(), videoArClass2.getVersion(), videoArClass2.getVideoARUrl(), videoArClass2.getVideoImage(), videoArClass2.getScale(), videoArClass2.getPosition(), videoArClass2.getRotation());
-				gameObject.transform.parent = base.transform;
-				component.setTextureProperties();
-				videoArClass2.DestroyObject();
+				AllInOneParser.VideoArClass videoArInfo = videoArClass[i];
+				GameObject videoARObject = (GameObject)UnityEngine.Object.Instantiate(this.videoARGameObject, videoArInfo.getPosition(), Quaternion.identity);
+				VideoAR videoAR = videoARObject.GetComponent<VideoAR>();
+				videoAR.initVideoAR(videoArInfo.getVideoName(), videoArInfo.getSaveImgToDevice(), videoArInfo.getVersion(), videoArInfo.getVideoARUrl(), videoArInfo.getVideoImage(), videoArInfo.getScale(), videoArInfo.getPosition(), videoArInfo.getRotation());
+				videoARObject.transform.parent = base.transform;
+				videoAR.setTextureProperties();
+				videoArInfo.DestroyObject();
 			}
 		}
 		if (allInOneParser.getBgImageClass() != null)
@@ -81,11 +81,11 @@ public class AllinOneLoad : MonoBehaviour
 			for (int j = 0; j < bgImageClass.Length; j++)
 			{
 				AllInOneParser.BackgroundImageClass backgroundImageClass = bgImageClass[j];
-				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.bgImageGameObject, backgroundImageClass.getPosition(), Quaternion.identity);
-				BackGroungImage component2 = gameObject2.GetComponent<BackGroungImage>();
-				component2.initBackGroungImage(backgroundImageClass.getSaveToDevice(), backgroundImageClass.getName(), backgroundImageClass.getVersion(), backgroundImageClass.getImageUrl(), backgroundImageClass.getScale(), backgroundImageClass.getPosition(), backgroundImageClass.getRotation());
-				gameObject2.transform.parent = base.transform;
-				component2.setTextureProperties();
+				GameObject bgImageObject = (GameObject)UnityEngine.Object.Instantiate(this.bgImageGameObject, backgroundImageClass.getPosition(), Quaternion.identity);
+				BackGroungImage backGroungImage = bgImageObject.GetComponent<BackGroungImage>();
+				backGroungImage.initBackGroungImage(backgroundImageClass.getSaveToDevice(), backgroundImageClass.getName(), backgroundImageClass.getVersion(), backgroundImageClass.getImageUrl(), backgroundImageClass.getScale(), backgroundImageClass.getPosition(), backgroundImageClass.getRotation());
+				bgImageObject.transform.parent = base.transform;
+				backGroungImage.setTextureProperties();
 				backgroundImageClass.DestroyObject();
 			}
 		}
@@ -94,13 +94,13 @@ public class AllinOneLoad : MonoBehaviour
 			AllInOneParser.WebLinkClass[] webLinkClass = allInOneParser.getWebLinkClass();
 			for (int k = 0; k < webLinkClass.Length; k++)
 			{
-				AllInOneParser.WebLinkClass webLinkClass2 = webLinkClass[k];
-				GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(this.webLinksGameObject, webLinkClass2.getPosition(), Quaternion.identity);
-				WebLinks component3 = gameObject3.GetComponent<WebLinks>();
-				component3.initWebLinks(webLinkClass2.getSaveToDevice(), webLinkClass2.getName(), webLinkClass2.getVersion(), webLinkClass2.getWebUrl(), webLinkClass2.getImageUrl(), webLinkClass2.getScale(), webLinkClass2.getPosition(), webLinkClass2.getRotation());
-				gameObject3.transform.parent = base.transform;
-				component3.setTextureProperties();
-				webLinkClass2.DestroyObject();
+				AllInOneParser.WebLinkClass webLinkInfo = webLinkClass[k];
+				GameObject webLinksObject = (GameObject)UnityEngine.Object.Instantiate(this.webLinksGameObject, webLinkInfo.getPosition(), Quaternion.identity);
+				WebLinks webLinks = webLinksObject.GetComponent<WebLinks>();
+				webLinks.initWebLinks(webLinkInfo.getSaveToDevice(), webLinkInfo.getName(), webLinkInfo.getVersion(), webLinkInfo.getWebUrl(), webLinkInfo.getImageUrl(), webLinkInfo.getScale(), webLinkInfo.getPosition(), webLinkInfo.getRotation());
+				webLinksObject.transform.parent = base.transform;
+				webLinks.setTextureProperties();
+				webLinkInfo.DestroyObject();
 			}
 		}
 		if (allInOneParser.getAudioARClass() != null)
@@ -108,13 +108,13 @@ public class AllinOneLoad : MonoBehaviour
 			AllInOneParser.AudioARClass[] audioARClass = allInOneParser.getAudioARClass();
 			for (int l = 0; l < audioARClass.Length; l++)
 			{
-				AllInOneParser.AudioARClass audioARClass2 = audioARClass[l];
-				GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(this.audioGameObject, audioARClass2.getPosition(), Quaternion.identity);
-				AudioAR component4 = gameObject4.GetComponent<AudioAR>();
-				component4.initAudioAR(audioARClass2.getSaveImgTDevice(), audioARClass2.getVersion(), audioARClass2.getAudioUrl(), audioARClass2.getAudioName(), audioARClass2.getImageUrl(), audioARClass2.getScale(), audioARClass2.getPosition(), audioARClass2.getRotation());
-				gameObject4.transform.parent = base.transform;
-				component4.setTextureProperties();
-				audioARClass2.DestroyObject();
+				AllInOneParser.AudioARClass audioARInfo = audioARClass[l];
+				GameObject audioObject = (GameObject)UnityEngine.Object.Instantiate(this.audioGameObject, audioARInfo.getPosition(), Quaternion.identity);
+				AudioAR audioAR = audioObject.GetComponent<AudioAR>();
+				audioAR.initAudioAR(audioARInfo.getSaveImgTDevice(), audioARInfo.getVersion(), audioARInfo.getAudioUrl(), audioARInfo.getAudioName(), audioARInfo.getImageUrl(), audioARInfo.getScale(), audioARInfo.getPosition(), audioARInfo.getRotation());
+				audioObject.transform.parent = base.transform;
+				audioAR.setTextureProperties();
+				audioARInfo.DestroyObject();
 			}
 		}
 		if (allInOneParser.getSlideShowARClass() != null)
@@ -122,13 +122,13 @@ public class AllinOneLoad : MonoBehaviour
 			AllInOneParser.SlideShowARClass[] slideShowARClass = allInOneParser.getSlideShowARClass();
 			for (int m = 0; m < slideShowARClass.Length; m++)
 			{
-				AllInOneParser.SlideShowARClass slideShowARClass2 = slideShowARClass[m];
-				GameObject gameObject5 = (GameObject)UnityEngine.Object.Instantiate(this.slideshowGameObject, slideShowARClass2.getPosition(), Quaternion.identity);
-				SlideShowAR component5 = gameObject5.GetComponent<SlideShowAR>();
-				component5.InitSlideShowAR(slideShowARClass2.getInterval(), slideShowARClass2.getIs3D(), slideShowARClass2.getSaveToDevice(), slideShowARClass2.getScale(), slideShowARClass2.getPosition(), slideShowARClass2.getRotation(), slideShowARClass2.GetSlides());
-				gameObject5.transform.parent = base.transform;
-				component5.setTextureProperties();
-				slideShowARClass2.DestroyObject();
+				AllInOneParser.SlideShowARClass slideShowARInfo = slideShowARClass[m];
+				GameObject slideshowObject = (GameObject)UnityEngine.Object.Instantiate(this.slideshowGameObject, slideShowARInfo.getPosition(), Quaternion.identity);
+				SlideShowAR slideShowAR = slideshowObject.GetComponent<SlideShowAR>();
+				slideShowAR.InitSlideShowAR(slideShowARInfo.getInterval(), slideShowARInfo.getIs3D(), slideShowARInfo.getSaveToDevice(), slideShowARInfo.getScale(), slideShowARInfo.getPosition(), slideShowARInfo.getRotation(), slideShowARInfo.GetSlides());
+				slideshowObject.transform.parent = base.transform;
+				slideShowAR.setTextureProperties();
+				slideShowARInfo.DestroyObject();
 			}
 		}
 	}
