@@ -103,7 +103,7 @@ public class ContentManager : MonoBehaviour {
 	//all in one lvar
 	private GameObject allInOneGameObject;
 	private bool isAllInOneARType = false;
-	private string targetUrl;
+	private string targetJson;
 
 	void Start () {
 		
@@ -549,7 +549,7 @@ public class ContentManager : MonoBehaviour {
 				CloudTargetClass.getInstance().setARType(jsonTargetArticle.getArType());
 				CloudTargetClass.getInstance().setTargetName(jsonTargetArticle.getTargetName());
 				if(jsonTargetArticle.getArType().CompareTo("AllInOne")==0){
-					targetUrl=mJsonTargetInfo.text;
+					targetJson=mJsonTargetInfo.text;
 					isVideoTypeAR = false;
 					isAudioTypeAR = false;
 					isThreeDTypeAR = false;
@@ -565,7 +565,7 @@ public class ContentManager : MonoBehaviour {
 					CloudTargetClass.getInstance().setEnablePelviviaScript(jsonTargetArticle.getDownloadToDevice());
 					CloudTargetClass.getInstance().setIsAutoPlay(jsonTargetArticle.getIsAutoPlay());
 					
-					targetUrl = null;
+					targetJson = null;
 					isVideoTypeAR = true;
 					isAudioTypeAR = false;
 					isThreeDTypeAR = false;
@@ -575,7 +575,7 @@ public class ContentManager : MonoBehaviour {
 					//set audio specific vars
 					CloudTargetClass.getInstance().setAudioUrl(jsonTargetArticle.getAudioUrl());
 					
-					targetUrl = null;
+					targetJson = null;
 					isVideoTypeAR = false;
 					isAudioTypeAR = true;
 					isThreeDTypeAR = false;
@@ -597,7 +597,7 @@ public class ContentManager : MonoBehaviour {
 					CloudTargetClass.getInstance().setAnimationName(jsonTargetArticle.getAnimationName());
 					CloudTargetClass.getInstance().setSavedScale(jsonTargetArticle.getSavedScale());
 					
-					targetUrl = null;
+					targetJson = null;
 					isVideoTypeAR = false;
 					isAudioTypeAR = false;
 					isThreeDTypeAR = true;
@@ -624,7 +624,7 @@ public class ContentManager : MonoBehaviour {
 					CloudTargetClass.getInstance().SetCustomLink(jsonTargetArticle.getCustomUrl());
 					CloudTargetClass.getInstance().SetCustomIconLink(jsonTargetArticle.getCustomIconUrl());
 					
-					targetUrl = null;
+					targetJson = null;
 					isVideoTypeAR = false;
 					isAudioTypeAR = false;
 					isThreeDTypeAR = false;
@@ -1265,7 +1265,7 @@ is3DFoundDuplicate = false;
 		if(allInOneGameObject != null){
 			AllinOneLoad allins = allInOneGameObject.GetComponent<AllinOneLoad>();
 			if(allins != null){
-				allins.ProcessTarget(targetUrl);
+				allins.ProcessTarget(targetJson);
 				allInOneGameObject.SetActiveRecursively(true);
 			}
 		}
