@@ -542,9 +542,9 @@ public class ContentManager : MonoBehaviour {
 						
 			if(mJsonTargetInfo.error == null){
 				
-				JSON json3 = new JSON();
-				json3.serialized = mJsonTargetInfo.text;
-				TargetARParser jsonTargetArticle = (TargetARParser)json3.ToJSON("targetDetails") ;
+				JSON json = new JSON();
+				json.serialized = mJsonTargetInfo.text;
+				TargetARParser jsonTargetArticle = (TargetARParser)json.ToJSON("targetDetails") ;
 				
 				CloudTargetClass.getInstance().setARType(jsonTargetArticle.getArType());
 				CloudTargetClass.getInstance().setTargetName(jsonTargetArticle.getTargetName());
@@ -1263,9 +1263,9 @@ is3DFoundDuplicate = false;
 	
 	void preAllInOne(){
 		if(allInOneGameObject != null){
-			AllinOneLoad allins = allInOneGameObject.GetComponent<AllinOneLoad>();
-			if(allins != null){
-				allins.ProcessTarget(targetJson);
+			AllinOneLoad allInOneLoad = allInOneGameObject.GetComponent<AllinOneLoad>();
+			if(allInOneLoad != null){
+				allInOneLoad.ProcessTarget(targetJson);
 				allInOneGameObject.SetActiveRecursively(true);
 			}
 		}
