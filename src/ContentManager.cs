@@ -1153,10 +1153,10 @@ public class ContentManager : MonoBehaviour {
 		}
 	}
 	
-	void Add3DDetailsToFile(string strVideo){
+	void Add3DDetailsToFile(string str3D){
 		
 is3DFoundDuplicate = false;
-		ArrayList saved3DList = Parse3D(strVideo);
+		ArrayList saved3DList = Parse3D(str3D);
 		if(saved3DList == null){
 			return;
 		}
@@ -1178,10 +1178,10 @@ is3DFoundDuplicate = false;
 			saved3DList.Add(mParser3D);
 		}
 		
-		Saved3DParser[] savedVideosArray = new Saved3DParser[saved3DList.Count];
-		saved3DList.CopyTo( savedVideosArray );
+		Saved3DParser[] saved3DArray = new Saved3DParser[saved3DList.Count];
+		saved3DList.CopyTo( saved3DArray );
 			
-		JSON json = Saved3DParser.toJSON(savedVideosArray);
+		JSON json = Saved3DParser.toJSON(saved3DArray);
 		
 		Debug.Log("JSON dsfsdf :- " + json.serialized);
 		Write3DDetailsToFile(json);
@@ -1192,12 +1192,12 @@ is3DFoundDuplicate = false;
 		
 		ArrayList list = new ArrayList();
 		
-		Saved3DParser[] savedVideoArray = null;
+		Saved3DParser[] saved3DArray = null;
 		try{
 			
 			
-			savedVideoArray = Saved3DParser.Array(new JSON{serialized=str}.ToArray<JSON>(JSON_HEADER_3D));
-			foreach (Saved3DParser item in savedVideoArray) {
+			saved3DArray = Saved3DParser.Array(new JSON{serialized=str}.ToArray<JSON>(JSON_HEADER_3D));
+			foreach (Saved3DParser item in saved3DArray) {
 				list.Add(item); 
 			}
 			
