@@ -797,8 +797,7 @@ public class ContentManager : MonoBehaviour {
 				
 				Debug.Log("asdasd:- " + jsonSingleVideo.serialized);
 				
-				SavedVideoParser savedVideo = (SavedVideoParser) jsonSingleVideo.ToJSON(JSON_HEADER);
-				mParser = savedVideo;
+				mParser = (SavedVideoParser) jsonSingleVideo.ToJSON(JSON_HEADER);
 			}catch(Exception e){
 				ErrorMsg.New("JSON parsing",e.Message);
 			}
@@ -937,8 +936,7 @@ public class ContentManager : MonoBehaviour {
 			print("Audio Looading " + wwwAudioLoad.progress);
 			if(wwwAudioLoad.error == null && wwwAudioLoad.isDone)
 			{
-				AudioClip loadedAudioClip = wwwAudioLoad.audioClip;		
-				playAudioFile.SetAudioClip(loadedAudioClip);
+				playAudioFile.SetAudioClip(wwwAudioLoad.audioClip);
 				isAudioLoadDone = true;
 			}
 			else if(wwwAudioLoad.error != null){
@@ -1103,8 +1101,7 @@ public class ContentManager : MonoBehaviour {
 				
 				Debug.Log("Single 3D to save :- " + jsonSingle3D.serialized);
 				
-				Saved3DParser saved3D = (Saved3DParser) jsonSingle3D.ToJSON(JSON_HEADER_3D);
-				mParser3D = saved3D;
+				mParser3D = (Saved3DParser) jsonSingle3D.ToJSON(JSON_HEADER_3D);
 				Debug.Log("asdasd after:- " + mParser3D.getTargetName());
 			}catch(Exception e){
 				ErrorMsg.New("JSON parsing:- ",e.Message);
