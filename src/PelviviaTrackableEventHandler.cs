@@ -10,7 +10,7 @@ public class PelviviaTrackableEventHandler : MonoBehaviour, ITrackableEventHandl
 	private bool mLostTracking;
 	private float mSecondsSinceLost;
 	
-     private ContentManager eventHandler;
+     private ContentManager mContentManager;
 	
 	private SlideShowAR slideShowAR;
 	
@@ -18,7 +18,7 @@ public class PelviviaTrackableEventHandler : MonoBehaviour, ITrackableEventHandl
 	void Start ()
 	{
 		
-		 eventHandler = (ContentManager)FindObjectOfType(typeof(ContentManager));
+		 mContentManager = (ContentManager)FindObjectOfType(typeof(ContentManager));
 		
 		       mTrackableBehaviour = GetComponent<TrackableBehaviour>();
         if (mTrackableBehaviour)
@@ -57,7 +57,7 @@ public class PelviviaTrackableEventHandler : MonoBehaviour, ITrackableEventHandl
     void OnTrackingFound()
     {        
 		
-		eventHandler.OnTrackingFound();
+		mContentManager.OnTrackingFound();
 		
 		
 		
@@ -98,7 +98,7 @@ public class PelviviaTrackableEventHandler : MonoBehaviour, ITrackableEventHandl
     void OnTrackingLost()
     {
 		
-		eventHandler.OnTrackingLost();	
+		mContentManager.OnTrackingLost();	
 		
 		if(slideShowAR != null)
 		{
