@@ -75,9 +75,9 @@ public class SlideShowAR : MonoBehaviour {
 
 	}
 	
-	public void InitSlideShowAR(int slidInterval, bool is3d, bool savetodevice, Vector3 scal, Vector3 pos, Quaternion rot, Slides[] showARClass)
+	public void InitSlideShowAR(int slideInterval, bool is3d, bool savetodevice, Vector3 scal, Vector3 pos, Quaternion rot, Slides[] showARClass)
 	{
-		SlideDelay = slidInterval;
+		SlideDelay = slideInterval;
 		textureScale = scal;
 		texturePosition = pos;
 		textureRotation = rot;

@@ -73,7 +73,7 @@ public class TargetARParser
 		string textureUrl, bool downloadToDevice, string audioUrl, string bundleUrl, string assetName, string dllFileUrl, string dllFileName, string[] className,
 		bool showFacebook, string facebookUrl, bool showTwitter, string twitterUrl, bool showYoutube, string youtubeUrl, bool showGooglePlus, string googlePlusUrl,
 		bool showLinkedIn, string linkedInUrl, bool showCustom, string customUrl, string customIconUrl, string videoExtension, int typeIndex, string imageUrl,
-		string webUrl, string animationName, Vector3 position, Vector3 locallScae, Quaternion rotation, Vector3 savedScale)
+		string webUrl, string animationName, Vector3 position, Vector3 localScale, Quaternion rotation, Vector3 savedScale)
 	{
 
 		// Every construction, including each one done while reading JSON, creates a new GameObject
@@ -110,10 +110,10 @@ public class TargetARParser
 		this.WebUrl = webUrl;
 		this.AnimationName = animationName;
 		this.Position = position;
-		this.LocalScale = locallScae;
+		this.LocalScale = localScale;
 		this.Rotation = rotation;
 		gameOBJ.transform.position = position;
-		gameOBJ.transform.localScale = locallScae;
+		gameOBJ.transform.localScale = localScale;
 		gameOBJ.transform.rotation = rotation;
 
 		this.SavedScale = savedScale;

@@ -108,12 +108,12 @@ public class VideoAR : MonoBehaviour
 
     #region PUBLIC_METHODS
 
-    public void initVideoAR(string name, bool saveImgToDevic, int version, string videUrl, string textureUrl, Vector3 scal, Vector3 pos, Quaternion rot)
+    public void initVideoAR(string name, bool saveImgToDevice, int version, string videoUrl, string textureUrl, Vector3 scal, Vector3 pos, Quaternion rot)
     {
         Name = name;
         Version = version;
-        SaveImgToDevice = saveImgToDevic;
-        VideoUrl = videUrl;
+        SaveImgToDevice = saveImgToDevice;
+        VideoUrl = videoUrl;
         VideoImage = textureUrl;
         textureScale = scal;
         texturePosition = pos;

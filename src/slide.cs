@@ -107,10 +107,10 @@ public class slide : MonoBehaviour {
 		return slideTexture;
 	}
 	
-	public void InitSingleSlide(string id, string imageURl, bool saveToDevice, int version)
+	public void InitSingleSlide(string id, string imageUrl, bool saveToDevice, int version)
 	{
 		SetID(id);
-		SetImageUrl(imageURl);
+		SetImageUrl(imageUrl);
 		SetSaveToDevice(saveToDevice);
 		SetIsReady(false);
 		SetVersion(version);
