@@ -32,7 +32,7 @@ public class SlideShowAR : MonoBehaviour {
 	private float showInterval = 0;
 	private bool trackerLost = true;
 	
-	private slide sld;
+	private slide nextSlide;
 
 	// Use this for initialization
 	void Start () 
@@ -48,8 +48,8 @@ public class SlideShowAR : MonoBehaviour {
 		{
 			// Auto-advance waits until the next slide's image has loaded; a single slide never
 			// advances.
-			sld = listSlides[nextIndex].GetComponent<slide>();
-			if (sld.GetIsReady() && listSlides.Count > 1)
+			nextSlide = listSlides[nextIndex].GetComponent<slide>();
+			if (nextSlide.GetIsReady() && listSlides.Count > 1)
 			{
 				if (Time.time >= showInterval)
 				{
@@ -75,14 +75,14 @@ public class SlideShowAR : MonoBehaviour {
 
 	}
 	
-	public void InitSlideShowAR(int slideInterval, bool is3d, bool savetodevice, Vector3 scal, Vector3 pos, Quaternion rot, Slides[] showARClass)
+	public void InitSlideShowAR(int slideInterval, bool is3d, bool savetodevice, Vector3 scal, Vector3 pos, Quaternion rot, Slides[] slides)
 	{
 		SlideDelay = slideInterval;
 		textureScale = scal;
 		texturePosition = pos;
 		textureRotation = rot;
 		saveToDevice = savetodevice;
-		InitSlidesList(showARClass);
+		InitSlidesList(slides);
 	}
 
 	public void setTextureProperties()
@@ -93,22 +93,22 @@ public class SlideShowAR : MonoBehaviour {
 	}
 
 	
-	private void InitSlidesList(Slides[] showARClass)
+	private void InitSlidesList(Slides[] slides)
 	{
 		// With no slides the list stays unset, so nothing indexes an empty list.
-		listSlides = showARClass.Length > 0 ? new List<GameObject>() : null;
+		listSlides = slides.Length > 0 ? new List<GameObject>() : null;
 		firstDownloadStart = true;
-		foreach(Slides sl in showARClass)
+		foreach(Slides slideInfo in slides)
 		{
 			listSlides.Add((GameObject)GameObject.Instantiate(singleSlide,transform.position,Quaternion.identity));
 			// Component values (0,180,0,0) are used as given and normalised by Unity into a half
 			// turn about the Y axis.
 			listSlides[listSlides.Count - 1].transform.rotation = new Quaternion(0,180,0,0);
 			listSlides[listSlides.Count - 1].transform.parent = transform;
-			listSlides[listSlides.Count - 1].name = sl.getID();
-			slide s_i_n_g_l_e = listSlides[listSlides.Count - 1].GetComponent<slide>();
+			listSlides[listSlides.Count - 1].name = slideInfo.getID();
+			slide newSlide = listSlides[listSlides.Count - 1].GetComponent<slide>();
 
-			s_i_n_g_l_e.InitSingleSlide(sl.getID(), sl.getImageUrl(), saveToDevice, sl.getVersion());
+			newSlide.InitSingleSlide(slideInfo.getID(), slideInfo.getImageUrl(), saveToDevice, slideInfo.getVersion());
 			
 			
 			// Only the first slide starts loading and stays visible; the rest are hidden until
@@ -117,7 +117,7 @@ public class SlideShowAR : MonoBehaviour {
 			{
 				currentIndex = 0;
 				firstDownloadStart = false;
-				s_i_n_g_l_e.InitImageFetch();
+				newSlide.InitImageFetch();
 			}
 			else
 			{
