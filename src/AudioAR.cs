@@ -42,7 +42,7 @@ public class AudioAR : MonoBehaviour {
 	public Vector3 texturePosition = new Vector3(1F,1F,1F);
 	public Quaternion textureRotation = new Quaternion(0F,0F,0F,0F);
 	
-	private AudioAR aR;
+	private AudioAR thisAudioAR;
 	
 	
 	public bool test = false;
@@ -51,7 +51,7 @@ public class AudioAR : MonoBehaviour {
 	void Start () 
 	{
 		// Kept so StopOtherAudios can skip this instance when it walks every AudioAR in the scene.
-		aR = this;
+		thisAudioAR = this;
 	}
 	
 	// Update is called once per frame
@@ -242,13 +242,13 @@ public class AudioAR : MonoBehaviour {
 	
 	public void StopOtherAudios()
 	{
-		AudioAR [] ima = (AudioAR[]) FindObjectsOfType(typeof(AudioAR));
+		AudioAR [] audioARs = (AudioAR[]) FindObjectsOfType(typeof(AudioAR));
 
-		foreach(AudioAR im in ima)
+		foreach(AudioAR audioAR in audioARs)
 		{
-			if (im != aR)
+			if (audioAR != thisAudioAR)
 			{
-				im.PlayARAudio (true);
+				audioAR.PlayARAudio (true);
 			}	
 		}
 	}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class AudioPlayClick : MonoBehaviour {
 	public GameObject AudioARScriptObject;
-	private AudioAR aR;
+	private AudioAR audioAR;
 	private Vector2 mTouchStartPos;
 	private bool mTouchMoved;
 	private float mTimeElapsed;
@@ -16,9 +16,9 @@ public class AudioPlayClick : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// AudioARScriptObject must carry an AudioAR; a missing one leaves aR null and taps are
+		// AudioARScriptObject must carry an AudioAR; a missing one leaves audioAR null and taps are
 		// ignored.
-		aR = AudioARScriptObject.GetComponent<AudioAR>();
+		audioAR = AudioARScriptObject.GetComponent<AudioAR>();
 	}
 	
 	// Update is called once per frame
@@ -93,9 +93,9 @@ public class AudioPlayClick : MonoBehaviour {
 			 
 		if (Physics.Raycast(ray, out hit))
 		{
-			if (hit.collider == (transform.collider) && aR != null)
+			if (hit.collider == (transform.collider) && audioAR != null)
 			{
-				aR.PlayARAudio();
+				audioAR.PlayARAudio();
 			}
 		}
 	}
