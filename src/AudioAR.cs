@@ -219,11 +219,11 @@ public class AudioAR : MonoBehaviour {
 		isAudioDownloadActive = true;
 	}
 	
-	public void PlayARAudio(bool isAudioPlaying1)
+	public void PlayARAudio(bool isAudioPlaying)
 	{
 		// With true this always stops, which is how other instances are silenced; with false it
 		// starts only when nothing is playing.
-		if (isAudioPlaying1 && audioSource.clip != null)
+		if (isAudioPlaying && audioSource.clip != null)
 		{
 			isMyAudioPlaying = false;
 			playObj.renderer.material.mainTexture = playTexture;

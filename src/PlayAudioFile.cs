@@ -99,9 +99,9 @@ public class PlayAudioFile : MonoBehaviour
 	}
 	
 	
-	public void PlayBookAudio(bool isAudioPlaying1)
+	public void PlayBookAudio(bool isAudioPlaying)
 	{
-		if (isAudioPlaying1 && mAudioClip!=null)
+		if (isAudioPlaying && mAudioClip!=null)
 		{
 			isMyAudioPlaying = false;
 			
