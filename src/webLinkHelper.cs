@@ -25,11 +25,11 @@ public class webLinkHelper : MonoBehaviour {
 			// Only the first touch is watched; extra fingers are ignored.
 			if(Input.touchCount >0)
 			{
-				Touch touch1 = Input.touches[0];
+				Touch touch = Input.touches[0];
 				
-				if (touch1.phase == TouchPhase.Began)
+				if (touch.phase == TouchPhase.Began)
 				{
-					mTouchStartPos = touch1.position;
+					mTouchStartPos = touch.position;
 					mTouchMoved = false;
 					mTimeElapsed = 0;
 					
@@ -41,14 +41,14 @@ public class webLinkHelper : MonoBehaviour {
 				
 				
 				
-				if (touch1.phase == TouchPhase.Moved)
+				if (touch.phase == TouchPhase.Moved)
 				{
-					if( Vector2.Distance(mTouchStartPos, touch1.position) > 40)
+					if( Vector2.Distance(mTouchStartPos, touch.position) > 40)
 					{
 						mTouchMoved = true;
 					}
 				}
-				else if (touch1.phase == TouchPhase.Ended)
+				else if (touch.phase == TouchPhase.Ended)
 				{
 					// A tap must stay within 40 pixels and last under a second. A second tap while
 					// one is pending cancels it, so double taps open nothing.
