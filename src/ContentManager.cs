@@ -63,7 +63,7 @@ public class ContentManager : MonoBehaviour {
 	private bool mHasBeenFound = false;
 	private bool mLostTracking;
 	private float mSecondsSinceLost;
-	private WWW imgfile;
+	private WWW wwwContentFile;
 	private bool isWaitActive = false;
 	private VideoPlayerGlobal playbackBehaviour;
 	private WWW wwwGetSavedVideoFile;
@@ -453,7 +453,7 @@ public class ContentManager : MonoBehaviour {
 			return;
 		}
 		if(!CheckFileInPersistant(mFileName)){
-			imgfile = new WWW(mServerUrl);
+			wwwContentFile = new WWW(mServerUrl);
 			ContentsDownload();
 			downloadIsInProgress = true;
 		}
@@ -645,20 +645,20 @@ public class ContentManager : MonoBehaviour {
 	
 	void ContentsDownload(){
 		
-		if(imgfile != null){
+		if(wwwContentFile != null){
 
-			currentProgress = imgfile.progress;
-			print("ContentsDownlod Path: "+ mServerUrl + "  Down:- " + imgfile.progress);
-			if(imgfile.error == null && imgfile.isDone)
+			currentProgress = wwwContentFile.progress;
+			print("ContentsDownlod Path: "+ mServerUrl + "  Down:- " + wwwContentFile.progress);
+			if(wwwContentFile.error == null && wwwContentFile.isDone)
 			{
 				print("Path: " + persistantPath + mFileName);
-				File.WriteAllBytes(persistantPath+mFileName,imgfile.bytes);					
+				File.WriteAllBytes(persistantPath+mFileName,wwwContentFile.bytes);					
 				SwitchAppState(state);
 			}
-			else if(imgfile.error != null){
-				ErrorMsg.New("Error Download Contents",imgfile.error);
-				print("Contents Download Error:-" + imgfile.error);
-				imgfile = null;
+			else if(wwwContentFile.error != null){
+				ErrorMsg.New("Error Download Contents",wwwContentFile.error);
+				print("Contents Download Error:-" + wwwContentFile.error);
+				wwwContentFile = null;
 				downloadIsInProgress = false;
 				isWaitActive = false;
 				NGUITools.SetActive(panelDownloadProgress,false);
@@ -755,12 +755,12 @@ public class ContentManager : MonoBehaviour {
 	{
 		if(CheckFileInPersistant(fileName)){
 			print("LoadTextures Path: file://" + persistantPath + fileName);
-	 		imgfile = new WWW ("file://"+ persistantPath +  fileName);
-	 		yield return imgfile;
-			if(imgfile.error == null && imgfile.isDone)
+	 		wwwContentFile = new WWW ("file://"+ persistantPath +  fileName);
+	 		yield return wwwContentFile;
+			if(wwwContentFile.error == null && wwwContentFile.isDone)
 			{
 				Texture2D texture2D = new Texture2D(512,512,TextureFormat.RGBA32,false);  
-				imgfile.LoadImageIntoTexture(texture2D);
+				wwwContentFile.LoadImageIntoTexture(texture2D);
 				if(targetClass.getEnablePelviviaScript()){
 					playbackBehaviour.SetPath(targetClass.getTargetName()+targetClass.getVideoExtension(),targetClass.getIsAutoPlay(),targetClass.getEnablePelviviaScript());	
 				}else{
@@ -774,12 +774,12 @@ public class ContentManager : MonoBehaviour {
 					videoGameObject.SetActiveRecursively(true);
 					playbackBehaviour.VideoPlayer.Play(true, 0);
 				}
-				imgfile = null;
+				wwwContentFile = null;
 				
 			}
-			else if(imgfile.error != null){
-				ErrorMsg.New("Error Loading Video Texture.",imgfile.error);
-				print("Error:-" + imgfile.error);
+			else if(wwwContentFile.error != null){
+				ErrorMsg.New("Error Loading Video Texture.",wwwContentFile.error);
+				print("Error:-" + wwwContentFile.error);
 			}
 		}else{
 			print("Video Texture not in Local: file://" + persistantPath + fileName);
