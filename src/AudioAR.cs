@@ -348,16 +348,16 @@ public class AudioAR : MonoBehaviour {
 		
 		// Only the file for the immediately previous version is looked for, so a jump of two
 		// versions leaves the oldest file on the device.
-		int tempVersion = Version;
-		tempVersion--;
+		int preVersion = Version;
+		preVersion--;
 		
 		if (forAudio)
 		{
 			try
 			{
-				if (System.IO.File.Exists(GetCachePath(AudioName.Replace(" ",string.Empty) + tempVersion.ToString() + AudioUrl.Substring(AudioUrl.Length - 4))))
+				if (System.IO.File.Exists(GetCachePath(AudioName.Replace(" ",string.Empty) + preVersion.ToString() + AudioUrl.Substring(AudioUrl.Length - 4))))
 				{
-					System.IO.File.Delete(GetCachePath(AudioName.Replace(" ",string.Empty) + tempVersion.ToString() + AudioUrl.Substring(AudioUrl.Length - 4)));
+					System.IO.File.Delete(GetCachePath(AudioName.Replace(" ",string.Empty) + preVersion.ToString() + AudioUrl.Substring(AudioUrl.Length - 4)));
 					// Finding the previous version forces a fresh download even if a
 					// current-version file also exists.
 					return false;
@@ -378,9 +378,9 @@ public class AudioAR : MonoBehaviour {
 		{
 			try
 			{
-				if (System.IO.File.Exists(GetCachePath(AudioName.Replace(" ",string.Empty) + tempVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
+				if (System.IO.File.Exists(GetCachePath(AudioName.Replace(" ",string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
 				{
-					System.IO.File.Delete(GetCachePath(AudioName.Replace(" ",string.Empty) + tempVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4)));
+					System.IO.File.Delete(GetCachePath(AudioName.Replace(" ",string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4)));
 					return false;
 				}		
 				else if (System.IO.File.Exists(GetCachePath(AudioName.Replace(" ",string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))

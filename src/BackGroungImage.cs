@@ -80,14 +80,14 @@ public class BackGroungImage : MonoBehaviour {
 	private bool CheckFileInPersistant()
 	{
 		
-		int tempVersion = Version;
-		tempVersion--;
+		int preVersion = Version;
+		preVersion--;
 		
 		try
 		{
-			if (System.IO.File.Exists(GetCachePath(Name.Replace(" ",string.Empty) + tempVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
+			if (System.IO.File.Exists(GetCachePath(Name.Replace(" ",string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))
 			{
-				System.IO.File.Delete(GetCachePath(Name.Replace(" ",string.Empty) + tempVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4)));
+				System.IO.File.Delete(GetCachePath(Name.Replace(" ",string.Empty) + preVersion.ToString() + ImageUrl.Substring(ImageUrl.Length - 4)));
 				return false;
 			}		
 			else if (System.IO.File.Exists(GetCachePath(Name.Replace(" ",string.Empty) + Version.ToString() + ImageUrl.Substring(ImageUrl.Length - 4))))

@@ -148,16 +148,16 @@ public class slide : MonoBehaviour {
 	
 	private bool CheckFileInPersistant()
 	{
-		int tempVersion = Version;
-		tempVersion--;
+		int preVersion = Version;
+		preVersion--;
 		
 		try
 		{
 			// As elsewhere, finding the previous version's file deletes it and forces a new
 			// download.
-			if (System.IO.File.Exists(GetCachePath(GetID().Replace(" ",string.Empty) + tempVersion.ToString() + GetImageUrl().Substring(GetImageUrl().Length - 4))))
+			if (System.IO.File.Exists(GetCachePath(GetID().Replace(" ",string.Empty) + preVersion.ToString() + GetImageUrl().Substring(GetImageUrl().Length - 4))))
 			{
-				System.IO.File.Delete(GetCachePath(GetID().Replace(" ",string.Empty) + tempVersion.ToString() + GetImageUrl().Substring(GetImageUrl().Length - 4)));
+				System.IO.File.Delete(GetCachePath(GetID().Replace(" ",string.Empty) + preVersion.ToString() + GetImageUrl().Substring(GetImageUrl().Length - 4)));
 				return false;
 			}		
 			else if (System.IO.File.Exists(GetCachePath(GetID().Replace(" ",string.Empty) + GetVersion().ToString() + GetImageUrl().Substring(GetImageUrl().Length - 4))))
