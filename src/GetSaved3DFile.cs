@@ -15,17 +15,17 @@ public class GetSaved3DFile : MonoBehaviour
 	public GameObject threeDPrefab;
 	public GameObject threeDGrid;
 	public float waitBeforeFetch = 2;
-	private WWW wwwGetAdminFile;
+	private WWW wwwGetFile;
 	private bool isDownloadActive;
 	private GameObject currentWaitSpinner;
 	private string fileName="saved3D";
-	private string deviceSavedVideosPath;
+	private string deviceSaved3DPath;
 	private string JSON_HEADER="saved3DDetails";
 	// Use this for initialization
 	void Start ()
 	{
 		NGUITools.SetActive (noVideoAvailableText, false);
-		deviceSavedVideosPath = Application.persistentDataPath + "/" + fileName;
+		deviceSaved3DPath = Application.persistentDataPath + "/" + fileName;
 		Resources.UnloadUnusedAssets ();
 		System.GC.Collect ();
 		Application.backgroundLoadingPriority = ThreadPriority.Low;
@@ -38,27 +38,27 @@ public class GetSaved3DFile : MonoBehaviour
 	{
 		// Polled until the read finishes or fails; while it is still running nothing changes.
 		if (isDownloadActive) {
-			GetVideoDetailsFromFile ();
+			Get3DDetailsFromFile ();
 		}
 	}
 	void Awake(){
 		Resources.UnloadUnusedAssets ();
 		System.GC.Collect ();
 	}
-	private void GetVideoDetailsFromFile ()
+	private void Get3DDetailsFromFile ()
 	{
-		if (wwwGetAdminFile != null) {
-			if (wwwGetAdminFile.error == null && wwwGetAdminFile.isDone) {
-				Debug.Log ("URL:-" + wwwGetAdminFile.url + " ,Progress:- " + wwwGetAdminFile.progress);
+		if (wwwGetFile != null) {
+			if (wwwGetFile.error == null && wwwGetFile.isDone) {
+				Debug.Log ("URL:-" + wwwGetFile.url + " ,Progress:- " + wwwGetFile.progress);
 			
-				Add3DPrefab (wwwGetAdminFile.text);
-				wwwGetAdminFile = null;
+				Add3DPrefab (wwwGetFile.text);
+				wwwGetFile = null;
 				isDownloadActive = false;
-			} else if (wwwGetAdminFile.error != null) {
+			} else if (wwwGetFile.error != null) {
 				ShowHideObject (false);
 				NGUITools.SetActive (noVideoAvailableText, true);
-				Debug.Log ("Error reading savedVideos" + wwwGetAdminFile.error.ToString ());
-				wwwGetAdminFile = null;
+				Debug.Log ("Error reading savedVideos" + wwwGetFile.error.ToString ());
+				wwwGetFile = null;
 				isDownloadActive = false;
 			}
 		}
@@ -136,7 +136,7 @@ public class GetSaved3DFile : MonoBehaviour
 		
 		// A missing record file skips the read and shows the no-items text at once.
 		if (CheckFileInPersistant (fileName)) {
-			wwwGetAdminFile = new WWW ("file://" + deviceSavedVideosPath);
+			wwwGetFile = new WWW ("file://" + deviceSaved3DPath);
 			isDownloadActive = true;
 		} else {
 			ShowHideObject (false);
