@@ -19,7 +19,7 @@ public class GetSavedVideos : MonoBehaviour {
 
     string fileName = "savedVideos";
     private string JSON_HEADER = "savedVideosDetails";
-	WWW wwwGetAdminFile;
+	WWW wwwGetFile;
     string deviceSavedVideosPath;
     bool isDownloadActive;
 
@@ -67,7 +67,7 @@ public class GetSavedVideos : MonoBehaviour {
         
         if(CheckFileInPersistant(fileName))
         {
-            wwwGetAdminFile = new WWW("file://" + deviceSavedVideosPath);
+            wwwGetFile = new WWW("file://" + deviceSavedVideosPath);
             isDownloadActive = true;
         } else{
             ShowHideObject(false);
@@ -160,23 +160,23 @@ public class GetSavedVideos : MonoBehaviour {
 
     void GetVideoDetailsFromFile()
 	{
-		if (wwwGetAdminFile != null)
+		if (wwwGetFile != null)
 		{
 			// While the read is still running, error is null and isDone is false, so neither
 			// branch runs and the poll continues.
-			if (wwwGetAdminFile.error == null && wwwGetAdminFile.isDone)
+			if (wwwGetFile.error == null && wwwGetFile.isDone)
 			{
-                Debug.Log("URL:-" + wwwGetAdminFile.url + " ,Progress:- " + wwwGetAdminFile.progress);
-                AddVideoPrefab(wwwGetAdminFile.text);
-                wwwGetAdminFile = null;
+                Debug.Log("URL:-" + wwwGetFile.url + " ,Progress:- " + wwwGetFile.progress);
+                AddVideoPrefab(wwwGetFile.text);
+                wwwGetFile = null;
                 isDownloadActive = false;
             }
-			else if (wwwGetAdminFile.error != null)
+			else if (wwwGetFile.error != null)
 			{
                 ShowHideObject(false);
                 NGUITools.SetActive(noVideoAvailableText, true);
-                Debug.Log("Error reading savedVideos" + wwwGetAdminFile.error.ToString());
-                wwwGetAdminFile = null;
+                Debug.Log("Error reading savedVideos" + wwwGetFile.error.ToString());
+                wwwGetFile = null;
                 isDownloadActive = false;
 			}
 		}

@@ -15,7 +15,7 @@ public class SavedVideosFileOperation : MonoBehaviour
     string fileName = "savedVideos";
     private string JSON_HEADER = "savedVideosDetails";
     string deviceSavedVideosPath;
-    WWW wwwGetAdminFile;
+    WWW wwwGetFile;
     bool isDownloadActive;
     SavedVideoParser mParser;
     bool isFoundDuplicate;
@@ -68,7 +68,7 @@ public class SavedVideosFileOperation : MonoBehaviour
             {
                 ErrorMsg.New("JSON parsing", e.Message);
             }
-            wwwGetAdminFile = new WWW("file://" + Application.persistentDataPath + "/" + fileName);
+            wwwGetFile = new WWW("file://" + Application.persistentDataPath + "/" + fileName);
             isDownloadActive = true;
 
         }
@@ -83,18 +83,18 @@ public class SavedVideosFileOperation : MonoBehaviour
 
     void GetVideoDetailsFromFile()
     {
-        if (wwwGetAdminFile != null)
+        if (wwwGetFile != null)
         {
-            if (wwwGetAdminFile.error == null && wwwGetAdminFile.isDone)
+            if (wwwGetFile.error == null && wwwGetFile.isDone)
             {
-                Debug.Log("URL:-" + wwwGetAdminFile.url + " ,Progress:- " + wwwGetAdminFile.progress);
-                AddVideoDetailsToFile(wwwGetAdminFile.text);
-                wwwGetAdminFile = null;
+                Debug.Log("URL:-" + wwwGetFile.url + " ,Progress:- " + wwwGetFile.progress);
+                AddVideoDetailsToFile(wwwGetFile.text);
+                wwwGetFile = null;
                 isDownloadActive = false;
             }
-            else if (wwwGetAdminFile.error != null)
+            else if (wwwGetFile.error != null)
             {
-                wwwGetAdminFile = null;
+                wwwGetFile = null;
                 isDownloadActive = false;
             }
         }
