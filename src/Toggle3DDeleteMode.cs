@@ -8,15 +8,15 @@ public class Toggle3DDeleteMode : MonoBehaviour
 	public UILabel DeleteModeButton;
 	public GameObject threeDGrid;
 	
-	private static Toggle3DDeleteMode save3DDetails = null;
+	private static Toggle3DDeleteMode instance = null;
 	
 	public static Toggle3DDeleteMode getInstance ()
 	{
-		if (save3DDetails == null) {
-			save3DDetails = (Toggle3DDeleteMode)FindObjectOfType (typeof(Toggle3DDeleteMode));
+		if (instance == null) {
+			instance = (Toggle3DDeleteMode)FindObjectOfType (typeof(Toggle3DDeleteMode));
 		}
 		
-		return save3DDetails;
+		return instance;
 	}
 
 	

@@ -12,15 +12,15 @@ public class ToggleVideoDeleteMode : MonoBehaviour
     public UILabel DeleteModeButton;
     public GameObject DoneButton, videoGrid;
     
-    private static ToggleVideoDeleteMode saveVideoDetails = null;
+    private static ToggleVideoDeleteMode instance = null;
 
     public static ToggleVideoDeleteMode getInstance()
     {
-        if (saveVideoDetails == null)
+        if (instance == null)
         {
-            saveVideoDetails = (ToggleVideoDeleteMode)FindObjectOfType(typeof(ToggleVideoDeleteMode));
+            instance = (ToggleVideoDeleteMode)FindObjectOfType(typeof(ToggleVideoDeleteMode));
         }
-        return saveVideoDetails;
+        return instance;
     }
 
 
