@@ -57,44 +57,44 @@ public class Toggle3DDeleteMode : MonoBehaviour
 	}
 	private void ClearGrid ()
 	{
-		List<GameObject> tDeletedSavedVideoList = new List<GameObject> ();
+		List<GameObject> tDeleted3DList = new List<GameObject> ();
 		UIGrid grid = threeDGrid.GetComponent<UIGrid> ();
-		ArrayList myList=new ArrayList();
+		ArrayList saved3DArrayAfterDelete=new ArrayList();
 		int Childcount=0;
 		foreach (Transform child in grid.transform) {
 			Childcount++;
 			Debug.Log("Insstance id:- "+ child.gameObject.GetInstanceID());
-			Single3DObject savedVideo = child.gameObject.GetComponent<Single3DObject> ();
+			Single3DObject saved3D = child.gameObject.GetComponent<Single3DObject> ();
 			// Children whose id is in the shared delete list lose their bundle and thumbnail
 			// files; every other child is rebuilt into a record entry.
-			if (GlobalVariables.getInstance().GetSaved3D().Exists(x => x == savedVideo.uniqueID)) {
-				string tName = savedVideo.GetTargetName () + ".android.unity3d";
+			if (GlobalVariables.getInstance().GetSaved3D().Exists(x => x == saved3D.uniqueID)) {
+				string tName = saved3D.GetTargetName () + ".android.unity3d";
 
 				CheckDeleteFileInPersistant (tName);
-				CheckDeleteFileInPersistant (savedVideo.GetTargetName () + ".png");
-				tDeletedSavedVideoList.Add (child.gameObject);
+				CheckDeleteFileInPersistant (saved3D.GetTargetName () + ".png");
+				tDeleted3DList.Add (child.gameObject);
 				
 			}else{
-				Saved3DParser mVideoData=new Saved3DParser("3D",savedVideo.GetTargetName(),savedVideo.GetBundleUrl(),savedVideo.GetAssetName(),"Toggle3DDeleteode","Toggle3DDeleteode",savedVideo.GetClassName(),1,savedVideo.GetImageUrl(),string.Empty,string.Empty,savedVideo.GetPosition(),savedVideo.GetScale(),savedVideo.GetRotation(),savedVideo.GetSavedScale());
-				myList.Add(mVideoData);
+				Saved3DParser m3DData=new Saved3DParser("3D",saved3D.GetTargetName(),saved3D.GetBundleUrl(),saved3D.GetAssetName(),"Toggle3DDeleteode","Toggle3DDeleteode",saved3D.GetClassName(),1,saved3D.GetImageUrl(),string.Empty,string.Empty,saved3D.GetPosition(),saved3D.GetScale(),saved3D.GetRotation(),saved3D.GetSavedScale());
+				saved3DArrayAfterDelete.Add(m3DData);
 			}
 			
 		}
 		// With nothing kept the record is not rewritten here; it is removed below when cards went.
-		if (myList.Count > 0) {
-			Saved3DFileOperation.getInstance().DeleteSaved3DFromFile(myList);
+		if (saved3DArrayAfterDelete.Count > 0) {
+			Saved3DFileOperation.getInstance().DeleteSaved3DFromFile(saved3DArrayAfterDelete);
 		}
-		if (tDeletedSavedVideoList.Count > 0) {
-			for (int i = tDeletedSavedVideoList.Count - 1; i >= 0; i--) {
+		if (tDeleted3DList.Count > 0) {
+			for (int i = tDeleted3DList.Count - 1; i >= 0; i--) {
 				// Detached first so the Reposition below, in the same frame, lays out only the
 				// remaining cards.
-				tDeletedSavedVideoList [i].transform.parent = null;
-				NGUITools.Destroy (tDeletedSavedVideoList [i].gameObject);
-				tDeletedSavedVideoList [i] = null;
+				tDeleted3DList [i].transform.parent = null;
+				NGUITools.Destroy (tDeleted3DList [i].gameObject);
+				tDeleted3DList [i] = null;
 			}
 		}
 		// Cards deleted and none kept means every card went, so the record file itself goes.
-		if (tDeletedSavedVideoList.Count>0&&tDeletedSavedVideoList.Count==Childcount&&myList.Count==0) {
+		if (tDeleted3DList.Count>0&&tDeleted3DList.Count==Childcount&&saved3DArrayAfterDelete.Count==0) {
 			Debug.Log("All 3D deleted");
 			CheckDeleteFileInPersistant ("saved3D");
 		}
