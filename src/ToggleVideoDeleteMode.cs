@@ -69,7 +69,7 @@ public class ToggleVideoDeleteMode : MonoBehaviour
     void ClearGrid()
     {
 
-        List<GameObject> tempGameList = new List<GameObject>();
+        List<GameObject> deletedVideoList = new List<GameObject>();
 
         UIGrid ui = videoGrid.GetComponent<UIGrid>();
         
@@ -81,20 +81,20 @@ public class ToggleVideoDeleteMode : MonoBehaviour
             transformchildCount++;
             Debug.Log("Insstance id:- " + child.gameObject.GetInstanceID());
             GameObject go = child.Find("VideoImage").gameObject;
-            PlaySavedVideos sVP = go.GetComponent<PlaySavedVideos>();
-            if(GlobalVariables.getInstance().GetSavedVideos().Exists(x => x == sVP.uniqueID))
+            PlaySavedVideos savedVideo = go.GetComponent<PlaySavedVideos>();
+            if(GlobalVariables.getInstance().GetSavedVideos().Exists(x => x == savedVideo.uniqueID))
             {
                 // Both .m4v and .mp4 are tried because the stored extension comes from the source
                 // URL.
-                CheckDeleteFileInPersistant(sVP.GetTargetName() + ".m4v");
-                CheckDeleteFileInPersistant(sVP.GetTargetName() + ".mp4");
-                CheckDeleteFileInPersistant(sVP.GetTargetName() + ".png");
-                tempGameList.Add(child.gameObject);
+                CheckDeleteFileInPersistant(savedVideo.GetTargetName() + ".m4v");
+                CheckDeleteFileInPersistant(savedVideo.GetTargetName() + ".mp4");
+                CheckDeleteFileInPersistant(savedVideo.GetTargetName() + ".png");
+                deletedVideoList.Add(child.gameObject);
                 
             }
             else
             {
-                SavedVideoParser tempSavedVideoParserDel = new SavedVideoParser(sVP.GetVideoUrl(), sVP.GetTextureUrl(), sVP.GetIsVideoDownloaded(), sVP.GetTargetName(), sVP.GetClientName());
+                SavedVideoParser tempSavedVideoParserDel = new SavedVideoParser(savedVideo.GetVideoUrl(), savedVideo.GetTextureUrl(), savedVideo.GetIsVideoDownloaded(), savedVideo.GetTargetName(), savedVideo.GetClientName());
                 savedVideoArrayAfterDelete.Add(tempSavedVideoParserDel);
             }
         }
@@ -107,20 +107,20 @@ public class ToggleVideoDeleteMode : MonoBehaviour
         }
         
         
-        if (tempGameList.Count > 0)
+        if (deletedVideoList.Count > 0)
         {
             // Unparenting first takes the row out of the grid before Reposition runs, since
             // destruction is deferred.
-            for (int i = tempGameList.Count - 1; i >= 0; i--)
+            for (int i = deletedVideoList.Count - 1; i >= 0; i--)
             {
-                tempGameList[i].transform.parent = null;
-                NGUITools.Destroy(tempGameList[i].gameObject);
-                tempGameList[i] = null;
+                deletedVideoList[i].transform.parent = null;
+                NGUITools.Destroy(deletedVideoList[i].gameObject);
+                deletedVideoList[i] = null;
             }
             
         }
         
-        if(tempGameList.Count > 0 && tempGameList.Count == transformchildCount && savedVideoArrayAfterDelete.Count==0)
+        if(deletedVideoList.Count > 0 && deletedVideoList.Count == transformchildCount && savedVideoArrayAfterDelete.Count==0)
         {
             Debug.Log("All Videos deleted");
             CheckDeleteFileInPersistant("savedVideos");
