@@ -50,8 +50,7 @@ public class Saved3DFileOperation : MonoBehaviour
 				// out of the JSON form.
 				lib[JSON_HEADER] = new Saved3DParser(arType,targetName,bundleUrl,assetName,dllFileUrl,dllFileName,className,typeIndex,imageUrl,webUrl,animationName,position,locallScae,rotation,savedScale);
 				Debug.Log("asdasd:- "+lib.serialized);
-				Saved3DParser fileSavedVideo = ((Saved3DParser)lib.ToJSON(JSON_HEADER));
-				mParser=fileSavedVideo;
+				mParser=(Saved3DParser)lib.ToJSON(JSON_HEADER);
 			} catch (Exception e) {
 				
 				ErrorMsg.New ("JSON parsing", e.Message);

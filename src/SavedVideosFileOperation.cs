@@ -61,8 +61,7 @@ public class SavedVideosFileOperation : MonoBehaviour
                 // replaces mParser.
                 jsonInfo[JSON_HEADER] = (JSON)new SavedVideoParser(videoUrl, savedTextureUrl, isSaveToDevice, targetName, clientName);
                 Debug.Log("asdasd:- " + jsonInfo.serialized);
-                SavedVideoParser jsonParser = (SavedVideoParser)jsonInfo.ToJSON(JSON_HEADER);
-                mParser = jsonParser;
+                mParser = (SavedVideoParser)jsonInfo.ToJSON(JSON_HEADER);
             }
             catch (Exception e)
             {

@@ -68,15 +68,12 @@ public class Toggle3DDeleteMode : MonoBehaviour
 			// Children whose id is in the shared delete list lose their bundle and thumbnail
 			// files; every other child is rebuilt into a record entry.
 			if (GlobalVariables.getInstance().GetSaved3D().Exists(x => x == saved3D.uniqueID)) {
-				string tName = saved3D.GetTargetName () + ".android.unity3d";
-
-				CheckDeleteFileInPersistant (tName);
+				CheckDeleteFileInPersistant (saved3D.GetTargetName () + ".android.unity3d");
 				CheckDeleteFileInPersistant (saved3D.GetTargetName () + ".png");
 				tDeleted3DList.Add (child.gameObject);
 				
 			}else{
-				Saved3DParser m3DData=new Saved3DParser("3D",saved3D.GetTargetName(),saved3D.GetBundleUrl(),saved3D.GetAssetName(),"Toggle3DDeleteode","Toggle3DDeleteode",saved3D.GetClassName(),1,saved3D.GetImageUrl(),string.Empty,string.Empty,saved3D.GetPosition(),saved3D.GetScale(),saved3D.GetRotation(),saved3D.GetSavedScale());
-				saved3DArrayAfterDelete.Add(m3DData);
+				saved3DArrayAfterDelete.Add(new Saved3DParser("3D",saved3D.GetTargetName(),saved3D.GetBundleUrl(),saved3D.GetAssetName(),"Toggle3DDeleteode","Toggle3DDeleteode",saved3D.GetClassName(),1,saved3D.GetImageUrl(),string.Empty,string.Empty,saved3D.GetPosition(),saved3D.GetScale(),saved3D.GetRotation(),saved3D.GetSavedScale()));
 			}
 			
 		}

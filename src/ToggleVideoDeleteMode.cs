@@ -94,8 +94,7 @@ public class ToggleVideoDeleteMode : MonoBehaviour
             }
             else
             {
-                SavedVideoParser tempSavedVideoParserDel = new SavedVideoParser(savedVideo.GetVideoUrl(), savedVideo.GetTextureUrl(), savedVideo.GetIsVideoDownloaded(), savedVideo.GetTargetName(), savedVideo.GetClientName());
-                savedVideoArrayAfterDelete.Add(tempSavedVideoParserDel);
+                savedVideoArrayAfterDelete.Add(new SavedVideoParser(savedVideo.GetVideoUrl(), savedVideo.GetTextureUrl(), savedVideo.GetIsVideoDownloaded(), savedVideo.GetTargetName(), savedVideo.GetClientName()));
             }
         }
         
