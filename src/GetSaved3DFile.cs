@@ -67,21 +67,21 @@ public class GetSaved3DFile : MonoBehaviour
 	{
 		// Stays null when parsing throws, which then shows the no-items text just like a missing
 		// file.
-		Saved3DParser[] lib = null;
+		Saved3DParser[] saved3DArray = null;
 		try {
-			lib = Saved3DParser.Array (new JSON{serialized = strfileContents}.ToArray<JSON> (JSON_HEADER));
+			saved3DArray = Saved3DParser.Array (new JSON{serialized = strfileContents}.ToArray<JSON> (JSON_HEADER));
 		} catch (Exception e) {
 			
 			ErrorMsg.New ("JSON parsing", e.Message);
 		}
-		if (lib!=null) {
+		if (saved3DArray!=null) {
 			// Ids start at 1 and follow record order, so the first entry gets 1; the delete list
 			// holds ids of this listing only.
 			int count = 0;
 			GlobalVariables.getInstance().GetSaved3D().Clear();
-			foreach (Saved3DParser video in lib) {
+			foreach (Saved3DParser saved3D in saved3DArray) {
 				count++;
-				AddSingle3DPrefab (video, count);
+				AddSingle3DPrefab (saved3D, count);
 			}
 			ShowHideObject (false);
 			NGUITools.SetActive (noVideoAvailableText, false);
@@ -96,8 +96,8 @@ public class GetSaved3DFile : MonoBehaviour
 		Debug.Log ("Adding Single 3D:- " + nParser.getBundleUrl ());
 		// Values are set on the prefab's own component before AddChild, so the clone made below
 		// carries them. The asset name is also passed as the display name.
-		Single3DObject my3DVideo = threeDPrefab.gameObject.GetComponent<Single3DObject> ();
-		my3DVideo.InitSaved3D (id, nParser.getTargetName (), nParser.getAssetName (), nParser.getBundleUrl (), nParser.getAssetName (), nParser.getImageUrl (), nParser.getPosition (), nParser.getScale (), nParser.getRotation (), nParser.getSavedScale ());
+		Single3DObject single3D = threeDPrefab.gameObject.GetComponent<Single3DObject> ();
+		single3D.InitSaved3D (id, nParser.getTargetName (), nParser.getAssetName (), nParser.getBundleUrl (), nParser.getAssetName (), nParser.getImageUrl (), nParser.getPosition (), nParser.getScale (), nParser.getRotation (), nParser.getSavedScale ());
 		NGUITools.AddChild (threeDGrid, threeDPrefab);
 		UIGrid cardGrid = threeDGrid.GetComponent<UIGrid> ();
 		cardGrid.Reposition ();

@@ -39,7 +39,7 @@ public class Saved3DFileOperation : MonoBehaviour
 	}
 
 	public void Write3DToFile(string arType,string targetName,string bundleUrl,string assetName,string dllFileUrl,string dllFileName,string[] className,int typeIndex,string imageUrl,string webUrl,string animationName, Vector3 position,Vector3 locallScae,Quaternion rotation,Vector3 savedScale){
-		JSON lib = new JSON ();
+		JSON jsonInfo = new JSON ();
 
 		// With an existing record, the new entry is held in mParser and the file is read
 		// asynchronously; Update then merges and rewrites it. Without one, a one-element array is
@@ -48,9 +48,9 @@ public class Saved3DFileOperation : MonoBehaviour
 			try {
 				// Stored under the header and read back, so mParser holds the entry as it comes
 				// out of the JSON form.
-				lib[JSON_HEADER] = new Saved3DParser(arType,targetName,bundleUrl,assetName,dllFileUrl,dllFileName,className,typeIndex,imageUrl,webUrl,animationName,position,locallScae,rotation,savedScale);
-				Debug.Log("asdasd:- "+lib.serialized);
-				mParser=(Saved3DParser)lib.ToJSON(JSON_HEADER);
+				jsonInfo[JSON_HEADER] = new Saved3DParser(arType,targetName,bundleUrl,assetName,dllFileUrl,dllFileName,className,typeIndex,imageUrl,webUrl,animationName,position,locallScae,rotation,savedScale);
+				Debug.Log("asdasd:- "+jsonInfo.serialized);
+				mParser=(Saved3DParser)jsonInfo.ToJSON(JSON_HEADER);
 			} catch (Exception e) {
 				
 				ErrorMsg.New ("JSON parsing", e.Message);
@@ -60,9 +60,9 @@ public class Saved3DFileOperation : MonoBehaviour
 			isDownloadActive = true;
 
 		} else {
-			lib[JSON_HEADER] = new JSON[]{new Saved3DParser(arType,targetName,bundleUrl,assetName,dllFileUrl,dllFileName,className,typeIndex,imageUrl,webUrl,animationName,position,locallScae,rotation,savedScale)};
+			jsonInfo[JSON_HEADER] = new JSON[]{new Saved3DParser(arType,targetName,bundleUrl,assetName,dllFileUrl,dllFileName,className,typeIndex,imageUrl,webUrl,animationName,position,locallScae,rotation,savedScale)};
 			//Create new file entry
-			Write3DDetailsToFile(lib);
+			Write3DDetailsToFile(jsonInfo);
 		}
 	}
 	private void Get3DDetailsFromFile ()
@@ -102,16 +102,16 @@ public class Saved3DFileOperation : MonoBehaviour
 		if (mySaved3D == null) {
 			return;
 		}
-		foreach (object mySingleVideo in mySaved3D) {
-			Saved3DParser jSava3DParser = (Saved3DParser)mySingleVideo;
+		foreach (object mySingle3D in mySaved3D) {
+			Saved3DParser saved3D = (Saved3DParser)mySingle3D;
 			// Entries are matched only by target name. A match keeps the stored entry and drops
 			// the new one, yet the record is still rewritten.
-			if (jSava3DParser.getTargetName ().Equals (mParser.getTargetName ())) {
+			if (saved3D.getTargetName ().Equals (mParser.getTargetName ())) {
 				isFoundDuplicate = true;
-				Debug.Log ("Duplicate Entry :" + jSava3DParser.getTargetName ());
+				Debug.Log ("Duplicate Entry :" + saved3D.getTargetName ());
 				break;
 			} else {
-				Debug.Log ("GOt this :" + jSava3DParser.getTargetName ());
+				Debug.Log ("GOt this :" + saved3D.getTargetName ());
 			}
 			
 		}
@@ -139,13 +139,13 @@ public class Saved3DFileOperation : MonoBehaviour
 	private ArrayList ParseSaved3D (String str)
 	{
 		ArrayList mySaved3D = new ArrayList ();
-		Saved3DParser[] lib=null;
+		Saved3DParser[] saved3DArray=null;
 		try {
 			// On a parse error no list comes back, and the caller leaves the record as it is.
-			lib = Saved3DParser.Array (new JSON{serialized = str}.ToArray<JSON> (JSON_HEADER));
+			saved3DArray = Saved3DParser.Array (new JSON{serialized = str}.ToArray<JSON> (JSON_HEADER));
 			
-			foreach (Saved3DParser video in lib) {
-				mySaved3D.Add (video);
+			foreach (Saved3DParser saved3D in saved3DArray) {
+				mySaved3D.Add (saved3D);
 			}
 		} catch (Exception e) {
 			ErrorMsg.New ("JSON parsing", e.Message);
