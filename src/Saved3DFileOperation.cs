@@ -38,7 +38,7 @@ public class Saved3DFileOperation : MonoBehaviour
 		}
 	}
 
-	public void Write3DToFile(string arType,string targetName,string bundleUrl,string assetName,string dllFileUrl,string dllFileName,string[] className,int typeIndex,string imageUrl,string webUrl,string animationName, Vector3 position,Vector3 locallScae,Quaternion rotation,Vector3 savedScale){
+	public void Write3DToFile(string arType,string targetName,string bundleUrl,string assetName,string dllFileUrl,string dllFileName,string[] className,int typeIndex,string imageUrl,string webUrl,string animationName, Vector3 position,Vector3 localScale,Quaternion rotation,Vector3 savedScale){
 		JSON jsonInfo = new JSON ();
 
 		// With an existing record, the new entry is held in mParser and the file is read
@@ -48,7 +48,7 @@ public class Saved3DFileOperation : MonoBehaviour
 			try {
 				// Stored under the header and read back, so mParser holds the entry as it comes
 				// out of the JSON form.
-				jsonInfo[JSON_HEADER] = new Saved3DParser(arType,targetName,bundleUrl,assetName,dllFileUrl,dllFileName,className,typeIndex,imageUrl,webUrl,animationName,position,locallScae,rotation,savedScale);
+				jsonInfo[JSON_HEADER] = new Saved3DParser(arType,targetName,bundleUrl,assetName,dllFileUrl,dllFileName,className,typeIndex,imageUrl,webUrl,animationName,position,localScale,rotation,savedScale);
 				Debug.Log("asdasd:- "+jsonInfo.serialized);
 				mParser=(Saved3DParser)jsonInfo.ToJSON(JSON_HEADER);
 			} catch (Exception e) {
@@ -60,7 +60,7 @@ public class Saved3DFileOperation : MonoBehaviour
 			isDownloadActive = true;
 
 		} else {
-			jsonInfo[JSON_HEADER] = new JSON[]{new Saved3DParser(arType,targetName,bundleUrl,assetName,dllFileUrl,dllFileName,className,typeIndex,imageUrl,webUrl,animationName,position,locallScae,rotation,savedScale)};
+			jsonInfo[JSON_HEADER] = new JSON[]{new Saved3DParser(arType,targetName,bundleUrl,assetName,dllFileUrl,dllFileName,className,typeIndex,imageUrl,webUrl,animationName,position,localScale,rotation,savedScale)};
 			//Create new file entry
 			Write3DDetailsToFile(jsonInfo);
 		}

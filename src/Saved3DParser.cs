@@ -51,7 +51,7 @@ public class Saved3DParser
 	public Saved3DParser(string arType, string targetName, 
 	                     string bundleUrl, string assetName, string dllFileUrl, string dllFileName, 
 	                     string[] className, int typeIndex,string imageUrl, string webUrl, string animationName, 
-	                     Vector3 position, Vector3 locallScae, Quaternion rotation, Vector3 savedScale) {
+	                     Vector3 position, Vector3 localScale, Quaternion rotation, Vector3 savedScale) {
 		// Each instance creates a GameObject in the scene; nothing in this class destroys it, so
 		// every parsed record adds one.
 		gameObj = new GameObject("temp");
@@ -72,7 +72,7 @@ public class Saved3DParser
 		AnimationName = animationName;
 		
 		gameObj.transform.position =position;
-		gameObj.transform.localScale = locallScae;
+		gameObj.transform.localScale = localScale;
 		gameObj.transform.rotation = rotation;
 		SavedScale = savedScale;
 	}
