@@ -51,10 +51,10 @@ public class SwipeAndZoom : MonoBehaviour {
 				
 				
 				pinchDistance = Vector2.Distance(touch1.position, touch2.position);
-				// Despite its name this is the previous finger distance, found by subtracting each
+				// The previous finger distance, found by subtracting each
 				// touch's per-frame movement.
-				float prevTurn = Vector2.Distance(touch1.position - touch1.deltaPosition, touch2.position - touch2.deltaPosition);
-				pinchDistanceDelta = pinchDistance - prevTurn;
+				float prevDistance = Vector2.Distance(touch1.position - touch1.deltaPosition, touch2.position - touch2.deltaPosition);
+				pinchDistanceDelta = pinchDistance - prevDistance;
 				
 				// Pinch is correct if magnitude is greater than threshold.
 				if (Mathf.Abs(pinchDistanceDelta) > minPinchDistance)
@@ -64,10 +64,10 @@ public class SwipeAndZoom : MonoBehaviour {
 				
 				
 				turnAngle = Angle(touch1.position, touch2.position);
-				float prevPinchAngle = Angle(touch1.position-touch1.deltaPosition, touch2.position-touch2.deltaPosition);
+				float prevTurn = Angle(touch1.position-touch1.deltaPosition, touch2.position-touch2.deltaPosition);
 				// DeltaAngle keeps the change within -180..180, so crossing the 0/360 seam does
 				// not jump by 360.
-				turnAngleDelta = Mathf.DeltaAngle(prevPinchAngle, turnAngle);
+				turnAngleDelta = Mathf.DeltaAngle(prevTurn, turnAngle);
 				
 				// Turn is correct if magnitude is greater than threshold.
 				if (Mathf.Abs(turnAngleDelta) > minTurnAngle)
