@@ -94,7 +94,7 @@ public class Single3DObject : MonoBehaviour
 				Debug.Log ("URL:-" + wwwFetchTexture.url + " ,Progress:- " + wwwFetchTexture.progress);
 				var bgTex = new Texture2D (96, 96, TextureFormat.RGBA32, false);
 				wwwFetchTexture.LoadImageIntoTexture (bgTex);
-				setVideoImage (bgTex);
+				set3DImage (bgTex);
 				File.WriteAllBytes (Application.persistentDataPath + "/" + targetName + ".png", wwwFetchTexture.bytes);
 				wwwFetchTexture = null;
 				isDownloadActive = false;
@@ -104,10 +104,10 @@ public class Single3DObject : MonoBehaviour
 			}
 		}
 	}
-	private void setVideoImage (Texture2D texture)
+	private void set3DImage (Texture2D texture)
 	{
-		UITexture tSavedVideoImage = threeDTextureObject.GetComponent<UITexture> ();
-		tSavedVideoImage.mainTexture = texture;
+		UITexture t3DImage = threeDTextureObject.GetComponent<UITexture> ();
+		t3DImage.mainTexture = texture;
 	}
 	
 	private void set3DImageUrl (string textureUrl)
