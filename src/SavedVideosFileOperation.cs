@@ -73,7 +73,7 @@ public class SavedVideosFileOperation : MonoBehaviour
         }
         else
         {
-            jsonInfo[JSON_HEADER] = new JSON[] { (JSON)new SavedVideoParser(videoUrl, savedTextureUrl, isSaveToDevice, targetName, clientName) };
+            jsonInfo[JSON_HEADER] = new JSON[] { new SavedVideoParser(videoUrl, savedTextureUrl, isSaveToDevice, targetName, clientName) };
            WriteVideoDetailsToFie(jsonInfo);
         }
 
