@@ -126,8 +126,8 @@ public class GetSavedVideos : MonoBehaviour {
         // values were set just before AddChild.
         Transform t = videoPlayPrefab.transform;
         GameObject go = t.Find("VideoImage").gameObject;
-        PlaySavedVideos pav = go.GetComponent<PlaySavedVideos>();
-        pav.InitSavedVideos(nParser.getVideoUrl(), nParser.getTextureUrl(), nParser.getIsVideoDownloaded(), nParser.getTargetName(), id, nParser.getClientName());
+        PlaySavedVideos playSavedVideos = go.GetComponent<PlaySavedVideos>();
+        playSavedVideos.InitSavedVideos(nParser.getVideoUrl(), nParser.getTextureUrl(), nParser.getIsVideoDownloaded(), nParser.getTargetName(), id, nParser.getClientName());
 
         NGUITools.AddChild(videoGrid, videoPlayPrefab);
 
