@@ -142,9 +142,9 @@ public class SavedVideosFileOperation : MonoBehaviour
                 alVideo.Add(mParser);
             }
             // The whole file is rewritten from the merged list rather than appended to.
-            SavedVideoParser[] strParser = new SavedVideoParser[alVideo.Count];
-            alVideo.CopyTo(strParser);
-            JSON jsonArray = SavedVideoParser.toJSON(strParser);
+            SavedVideoParser[] savedVideoArray = new SavedVideoParser[alVideo.Count];
+            alVideo.CopyTo(savedVideoArray);
+            JSON jsonArray = SavedVideoParser.toJSON(savedVideoArray);
             Debug.Log("JSON dsfsdf :- " + jsonArray.serialized);
             WriteVideoDetailsToFie(jsonArray);
        
@@ -158,9 +158,9 @@ public class SavedVideosFileOperation : MonoBehaviour
     {
         // The given list replaces the entire file, so the caller must pass every entry that should
         // remain.
-        SavedVideoParser[] strParser = new SavedVideoParser[SavedVideoParserArrayList.Count];
-        SavedVideoParserArrayList.CopyTo(strParser);
-        JSON jsonArray = SavedVideoParser.toJSON(strParser);
+        SavedVideoParser[] savedVideoArray = new SavedVideoParser[SavedVideoParserArrayList.Count];
+        SavedVideoParserArrayList.CopyTo(savedVideoArray);
+        JSON jsonArray = SavedVideoParser.toJSON(savedVideoArray);
         Debug.Log("JSON DeleteVideoDetailsFromFile :- " + jsonArray.serialized);
         WriteVideoDetailsToFie(jsonArray);
     }
