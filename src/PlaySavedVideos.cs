@@ -99,7 +99,7 @@ public class PlaySavedVideos : MonoBehaviour
         }
         else
         {
-            // VideoPlayer is null until InitSavedVideoPayer has run, and with m_path set to null
+            // VideoPlayer is null until InitSavedVideoPlayer has run, and with m_path set to null
             // it is never created.
             VideoPlayer.Play(true, 0.0f);
         }
@@ -178,7 +178,7 @@ public class PlaySavedVideos : MonoBehaviour
         }
     }
 
-    void InitSavedVideoPayer()
+    void InitSavedVideoPlayer()
     {
         // Empty and null paths are handled in different ways: null skips setup entirely, but an
         // empty string still reaches Init and Load with the state set to ERROR.
@@ -241,7 +241,7 @@ public class PlaySavedVideos : MonoBehaviour
         // Calling OnDestroy releases the player from any earlier setup, since this method runs
         // once from Start and again from GetSavedVideos.
         OnDestroy();
-        InitSavedVideoPayer();
+        InitSavedVideoPlayer();
 
     }
 

@@ -74,7 +74,7 @@ public class SavedVideosFileOperation : MonoBehaviour
         else
         {
             jsonInfo[JSON_HEADER] = new JSON[] { new SavedVideoParser(videoUrl, savedTextureUrl, isSaveToDevice, targetName, clientName) };
-           WriteVideoDetailsToFie(jsonInfo);
+           WriteVideoDetailsToFile(jsonInfo);
         }
 
         
@@ -100,7 +100,7 @@ public class SavedVideosFileOperation : MonoBehaviour
     }
 
     //write Json to file
-    void WriteVideoDetailsToFie(JSON json)
+    void WriteVideoDetailsToFile(JSON json)
     {
         try
         {
@@ -146,7 +146,7 @@ public class SavedVideosFileOperation : MonoBehaviour
             alVideo.CopyTo(savedVideoArray);
             JSON jsonArray = SavedVideoParser.toJSON(savedVideoArray);
             Debug.Log("JSON dsfsdf :- " + jsonArray.serialized);
-            WriteVideoDetailsToFie(jsonArray);
+            WriteVideoDetailsToFile(jsonArray);
        
       
 
@@ -162,7 +162,7 @@ public class SavedVideosFileOperation : MonoBehaviour
         SavedVideoParserArrayList.CopyTo(savedVideoArray);
         JSON jsonArray = SavedVideoParser.toJSON(savedVideoArray);
         Debug.Log("JSON DeleteVideoDetailsFromFile :- " + jsonArray.serialized);
-        WriteVideoDetailsToFie(jsonArray);
+        WriteVideoDetailsToFile(jsonArray);
     }
 
     ArrayList ParseVideo(string str)

@@ -48,11 +48,11 @@ public class ShowHide3DViewPanel : MonoBehaviour
 		rotation = Rotation;
 		savedScale = SavedScale;
 		SetViewPanelVisible (false);
-		setMain3DOject ();
+		setMain3DObject ();
 		
 	}
 
-	private void setMain3DOject ()
+	private void setMain3DObject ()
 	{
 		try {
 			if (CheckFileInPersistant (GenerateAssetName ())) {

@@ -57,10 +57,10 @@ public class Single3DObject : MonoBehaviour
 			Debug.Log("Edit mode ON");
 			
 		} else {
-			setMain3DOject ();
+			setMain3DObject ();
 		}
 	}
-	private void setMain3DOject ()
+	private void setMain3DObject ()
 	{
 		ShowHide3DViewPanel tViewPanel = (ShowHide3DViewPanel)FindObjectOfType (typeof(ShowHide3DViewPanel));
 		if (tViewPanel != null ) {
