@@ -15,7 +15,7 @@ public class CloseBravalinApp : MonoBehaviour {
 	void Start () {
         // Runs once at start, so objectHavingScript must be assigned before then and must carry a
         // MenuSelection.
-        menuSelection = objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;	
+        menuSelection = objectHavingScript.GetComponent<MenuSelection>();	
 	}
 	
     public void CloseApp()

@@ -26,63 +26,63 @@ public class CommonButtonClickHandler : MonoBehaviour
 		{
 			// If objectHavingScript lacks the named component, the lookup returns null and the
 			// following call throws.
-			ResetCloudScan scan= objectHavingScript.GetComponent<ResetCloudScan>() as ResetCloudScan;
+			ResetCloudScan scan= objectHavingScript.GetComponent<ResetCloudScan>();
 			scan.RescanTarget();
 		}
 		else if(buttonName=="CloseDialog")
 		{
-			ContentManager scan= objectHavingScript.GetComponent<ContentManager>() as ContentManager;
+			ContentManager scan= objectHavingScript.GetComponent<ContentManager>();
 			scan.CloseDialog();
 		}
 		else if(buttonName=="CloseApp")
 		{
-			ContentManager scan= objectHavingScript.GetComponent<ContentManager>() as ContentManager;
+			ContentManager scan= objectHavingScript.GetComponent<ContentManager>();
 			scan.CloseApp();
 		}
 		else if(buttonName=="ShowCloseDialog")
 		{
-			ContentManager scan= objectHavingScript.GetComponent<ContentManager>() as ContentManager;
+			ContentManager scan= objectHavingScript.GetComponent<ContentManager>();
 			scan.ShowCloseDialog();
 		}
 
 		else if(buttonName=="AutoFocus")
 		{
-			CloudRecoMainMenu menu= objectHavingScript.GetComponent<CloudRecoMainMenu>() as CloudRecoMainMenu;
+			CloudRecoMainMenu menu= objectHavingScript.GetComponent<CloudRecoMainMenu>();
 			menu.TriggerFocusOnce();
 		}
 		else if(buttonName=="TorchToggle")
 		{
-			CloudRecoMainMenu menu= objectHavingScript.GetComponent<CloudRecoMainMenu>() as CloudRecoMainMenu;
+			CloudRecoMainMenu menu= objectHavingScript.GetComponent<CloudRecoMainMenu>();
 			menu.ToggleTorch();
 		}
 		else if(buttonName=="ShowHelpPanel")
 		{
-			ShowHidePanel panel= objectHavingScript.GetComponent<ShowHidePanel>() as ShowHidePanel;
+			ShowHidePanel panel= objectHavingScript.GetComponent<ShowHidePanel>();
 			panel.ShowGameObject();
 		}
 		else if(buttonName=="HideHelpPanel")
 		{
-			ShowHidePanel panel= objectHavingScript.GetComponent<ShowHidePanel>() as ShowHidePanel;
+			ShowHidePanel panel= objectHavingScript.GetComponent<ShowHidePanel>();
 			panel.HideGameObject();
 		}
 		else if(buttonName=="ToggleHelpPanel")
 		{
-			ShowHidePanel panel= objectHavingScript.GetComponent<ShowHidePanel>() as ShowHidePanel;
+			ShowHidePanel panel= objectHavingScript.GetComponent<ShowHidePanel>();
 			panel.ToggleObject();
 		}
 		else if(buttonName=="cancelExitPanel")
 		{
-			CloseApplication panel= objectHavingScript.GetComponent<CloseApplication>() as CloseApplication;
+			CloseApplication panel= objectHavingScript.GetComponent<CloseApplication>();
 			panel.CloseExitPanel();
 		}
 		else if(buttonName=="closeApp")
 		{
-			CloseBravalinApp panel= objectHavingScript.GetComponent<CloseBravalinApp>() as CloseBravalinApp;
+			CloseBravalinApp panel= objectHavingScript.GetComponent<CloseBravalinApp>();
 			panel.CloseApp();
 		}
 		else if(buttonName=="cancelExitMainMenu")
 		{
-			CloseBravalinApp panel= objectHavingScript.GetComponent<CloseBravalinApp>() as CloseBravalinApp;
+			CloseBravalinApp panel= objectHavingScript.GetComponent<CloseBravalinApp>();
 			panel.CloseExitPanel();
 		}
 		else if(buttonName=="retryPreDownload")
@@ -100,59 +100,59 @@ public class CommonButtonClickHandler : MonoBehaviour
 		}
 		else if(buttonName=="loadColorSelection")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openColorSelector();
 		}
 		else if(buttonName=="loadWhiteScene")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			// The numbers 1 to 8 follow the order of the shade buttons, from white to red, and are
 			// passed directly to StartDownload.
 			panel.StartDownload(1);
 		}
 		else if(buttonName=="loadVioletScene")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			panel.StartDownload(2);
 		}
 		else if(buttonName=="loadIndigoScene")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			panel.StartDownload(3);
 		}
 		else if(buttonName=="loadBlueScene")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			panel.StartDownload(4);
 		}
 		else if(buttonName=="loadGreenScene")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			panel.StartDownload(5);
 		}
 		else if(buttonName=="loadYellowScene")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			panel.StartDownload(6);
 		}
 		else if(buttonName=="loadOrangeScene")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			panel.StartDownload(7);
 		}
 		else if(buttonName=="loadRedScene")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			panel.StartDownload(8);
 		}
 		else if(buttonName=="hideColorErrorBox")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			panel.SetAlertActive(false);
 		}
 		else if(buttonName=="retryColorDownload")
 		{
-			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages panel= objectHavingScript.GetComponent<FetchBravalinImages>();
 			panel.RetryDownload();
 		}
 		else if(buttonName=="showCloseDialog")
@@ -163,69 +163,69 @@ public class CommonButtonClickHandler : MonoBehaviour
 		}
 		else if(buttonName=="acceptDisclaimer")
 		{
-			CheckDisclaimer panel= objectHavingScript.GetComponent<CheckDisclaimer>() as CheckDisclaimer;
+			CheckDisclaimer panel= objectHavingScript.GetComponent<CheckDisclaimer>();
 			panel.AcceptDisclaimer();
 		}
 		else if(buttonName=="rejectDisclaimer")
 		{
-			CheckDisclaimer panel= objectHavingScript.GetComponent<CheckDisclaimer>() as CheckDisclaimer;
+			CheckDisclaimer panel= objectHavingScript.GetComponent<CheckDisclaimer>();
 			panel.RejectDisclaimer();
 		}
 		else if(buttonName=="openAboutUs")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openAboutUs();
 		}
 		else if(buttonName=="openMainMenu")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openMainMenu();
 		}
 		else if(buttonName=="openColorStyle")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openColorStyle();
 		}
 		else if(buttonName=="openColorGuide")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			// Any running image download is cancelled before the colour guide opens.
 			panel.CancelDownloadImage();
 			panel.openColorGuide();
 		}
 		else if(buttonName=="openColorPlanner")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openColorPlanner();
 		}
 		else if(buttonName=="openDownloadImageMag1")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openDownloadImageColorPlanner();
 		}
 		else if(buttonName=="openDownloadImageMag2")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openDownloadImageExterio();
 		}
 		else if(buttonName=="openDownloadImageMag3")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openDownloadImageImpression();
 		}
 		else if(buttonName=="RetryMagzineDownload")
 		{
-			DownloadImages panel= objectHavingScript.GetComponent<DownloadImages>() as DownloadImages;
+			DownloadImages panel= objectHavingScript.GetComponent<DownloadImages>();
 			panel.RetryDownload();
 		}
 		else if(buttonName=="nextImage")
 		{
-			SlideShowHelperBravalin panel= objectHavingScript.GetComponent<SlideShowHelperBravalin>() as SlideShowHelperBravalin;
+			SlideShowHelperBravalin panel= objectHavingScript.GetComponent<SlideShowHelperBravalin>();
 			panel.NextImage();
 		}
 		else if(buttonName=="previousImage")
 		{
-			SlideShowHelperBravalin panel= objectHavingScript.GetComponent<SlideShowHelperBravalin>() as SlideShowHelperBravalin;
+			SlideShowHelperBravalin panel= objectHavingScript.GetComponent<SlideShowHelperBravalin>();
 			panel.PreviousImage();
 		}
 		else if(buttonName=="openPlayURL")
@@ -238,12 +238,12 @@ public class CommonButtonClickHandler : MonoBehaviour
 		}
 		else if(buttonName=="openExterio")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openExterio();
 		}
 		else if(buttonName=="openImpression")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openImpression();
 		}
 		else if(buttonName=="openColorSelectorFromAR")
@@ -271,16 +271,16 @@ public class CommonButtonClickHandler : MonoBehaviour
 			Screen.orientation = ScreenOrientation.Landscape;
 			// The colour download is stopped before the AR view opens, so objectHavingScript must
 			// carry both FetchBravalinImages and MenuSelection.
-			FetchBravalinImages local= objectHavingScript.GetComponent<FetchBravalinImages>() as FetchBravalinImages;
+			FetchBravalinImages local= objectHavingScript.GetComponent<FetchBravalinImages>();
 			local.StopDownload();
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openAugmentedReality();
 
 		}
 		
 		else if(buttonName == "openXploarAR")
 		{
-			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>() as MenuSelection;
+			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.ShowLoadingMsg(true);
 			// The one-second wait in LoadXploarAR lets the loading message appear before the
 			// blocking LoadLevel call.
