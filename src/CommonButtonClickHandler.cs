@@ -31,18 +31,18 @@ public class CommonButtonClickHandler : MonoBehaviour
 		}
 		else if(buttonName=="CloseDialog")
 		{
-			ContentManager scan= objectHavingScript.GetComponent<ContentManager>();
-			scan.CloseDialog();
+			ContentManager manager= objectHavingScript.GetComponent<ContentManager>();
+			manager.CloseDialog();
 		}
 		else if(buttonName=="CloseApp")
 		{
-			ContentManager scan= objectHavingScript.GetComponent<ContentManager>();
-			scan.CloseApp();
+			ContentManager manager= objectHavingScript.GetComponent<ContentManager>();
+			manager.CloseApp();
 		}
 		else if(buttonName=="ShowCloseDialog")
 		{
-			ContentManager scan= objectHavingScript.GetComponent<ContentManager>();
-			scan.ShowCloseDialog();
+			ContentManager manager= objectHavingScript.GetComponent<ContentManager>();
+			manager.ShowCloseDialog();
 		}
 
 		else if(buttonName=="AutoFocus")
@@ -271,8 +271,8 @@ public class CommonButtonClickHandler : MonoBehaviour
 			Screen.orientation = ScreenOrientation.Landscape;
 			// The colour download is stopped before the AR view opens, so objectHavingScript must
 			// carry both FetchBravalinImages and MenuSelection.
-			FetchBravalinImages local= objectHavingScript.GetComponent<FetchBravalinImages>();
-			local.StopDownload();
+			FetchBravalinImages fetchImages= objectHavingScript.GetComponent<FetchBravalinImages>();
+			fetchImages.StopDownload();
 			MenuSelection panel= objectHavingScript.GetComponent<MenuSelection>();
 			panel.openAugmentedReality();
 
