@@ -72,13 +72,13 @@ public class PredownloadScriptBravalin : MonoBehaviour
 		if(isDownloadActive) {
 			
 			// Shown as a one-based count, e.g. index 4 of 140 files shows "5/140".
-			int tempIndex = currentFileindex+1;
+			int count = currentFileindex+1;
 			// Looked up by name every frame; a missing "DownloadNotification" object or UILabel
 			// throws here, outside the try block below.
 			UILabel loaderPercentage=GameObject.Find("DownloadNotification").GetComponent<UILabel>();
 			// Progress 0.374 gives RoundToInt(37.4) = 37, shown as "37%".
 			txtPercent= Mathf.RoundToInt(currentProgress* 100)+"%";
-			loaderPercentage.text= txtInfoMsg+"\n\n"+tempIndex+"/"+arrServerFilePath.Length+"\n\n"+txtPercent;
+			loaderPercentage.text= txtInfoMsg+"\n\n"+count+"/"+arrServerFilePath.Length+"\n\n"+txtPercent;
 			// Called each frame; one call either starts a request, reports progress, or saves a
 			// finished file and moves on.
 			writeToPersistantDataPath(arrMName[currentFileindex],arrServerFilePath[currentFileindex]);
