@@ -118,8 +118,8 @@ public class DownloadImages : MonoBehaviour
     }
 
      /// <summary>
-     /// serverFilePath is not read here. The request already lives in downLoadFile, and line 142
-     /// rebuilds it from the array.
+     /// serverFilePath is not read here. The request already lives in downLoadFile, and each next one
+     /// is built from arrServerFilePath.
      /// </summary>
      void writeToPersistantDataPath(string mFileName, string serverFilePath)
     {
