@@ -58,16 +58,14 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 	{
 		Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
 		Collider[] componentsInChildren2 = base.GetComponentsInChildren<Collider>();
-		Renderer[] array = componentsInChildren;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			Renderer renderer = array[i];
+			Renderer renderer = componentsInChildren[i];
 			renderer.enabled = true;
 		}
-		Collider[] array2 = componentsInChildren2;
-		for (int j = 0; j < array2.Length; j++)
+		for (int j = 0; j < componentsInChildren2.Length; j++)
 		{
-			Collider collider = array2[j];
+			Collider collider = componentsInChildren2[j];
 			collider.enabled = true;
 		}
 		Debug.Log("Trackable " + this.mTrackableBehaviour.TrackableName + " found");
@@ -94,16 +92,14 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 	{
 		Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
 		Collider[] componentsInChildren2 = base.GetComponentsInChildren<Collider>();
-		Renderer[] array = componentsInChildren;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			Renderer renderer = array[i];
+			Renderer renderer = componentsInChildren[i];
 			renderer.enabled = false;
 		}
-		Collider[] array2 = componentsInChildren2;
-		for (int j = 0; j < array2.Length; j++)
+		for (int j = 0; j < componentsInChildren2.Length; j++)
 		{
-			Collider collider = array2[j];
+			Collider collider = componentsInChildren2[j];
 			collider.enabled = false;
 		}
 		Debug.Log("Trackable " + this.mTrackableBehaviour.TrackableName + " lost");
