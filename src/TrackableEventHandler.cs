@@ -31,10 +31,10 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 		{
 			if (this.mSecondsSinceLost > 2f)
 			{
-				VideoPlayerGlobal componentInChildren = base.GetComponentInChildren<VideoPlayerGlobal>();
-				if (componentInChildren != null && componentInChildren.CurrentState == VideoPlayerHelper.MediaState.PLAYING)
+				VideoPlayerGlobal video = base.GetComponentInChildren<VideoPlayerGlobal>();
+				if (video != null && video.CurrentState == VideoPlayerHelper.MediaState.PLAYING)
 				{
-					componentInChildren.VideoPlayer.Pause();
+					video.VideoPlayer.Pause();
 				}
 				this.mLostTracking = false;
 			}
@@ -56,32 +56,32 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 
 	private void OnTrackingFound()
 	{
-		Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
-		Collider[] componentsInChildren2 = base.GetComponentsInChildren<Collider>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Renderer[] renderers = base.GetComponentsInChildren<Renderer>();
+		Collider[] colliders = base.GetComponentsInChildren<Collider>();
+		for (int i = 0; i < renderers.Length; i++)
 		{
-			Renderer renderer = componentsInChildren[i];
+			Renderer renderer = renderers[i];
 			renderer.enabled = true;
 		}
-		for (int j = 0; j < componentsInChildren2.Length; j++)
+		for (int j = 0; j < colliders.Length; j++)
 		{
-			Collider collider = componentsInChildren2[j];
+			Collider collider = colliders[j];
 			collider.enabled = true;
 		}
 		Debug.Log("Trackable " + this.mTrackableBehaviour.TrackableName + " found");
-		VideoPlayerGlobal componentInChildren = base.GetComponentInChildren<VideoPlayerGlobal>();
-		if (componentInChildren != null && componentInChildren.AutoPlay && componentInChildren.VideoPlayer.IsPlayableOnTexture())
+		VideoPlayerGlobal video = base.GetComponentInChildren<VideoPlayerGlobal>();
+		if (video != null && video.AutoPlay && video.VideoPlayer.IsPlayableOnTexture())
 		{
-			VideoPlayerHelper.MediaState status = componentInChildren.VideoPlayer.GetStatus();
+			VideoPlayerHelper.MediaState status = video.VideoPlayer.GetStatus();
 			if (status == VideoPlayerHelper.MediaState.PAUSED || status == VideoPlayerHelper.MediaState.READY || status == VideoPlayerHelper.MediaState.STOPPED)
 			{
-				this.PauseOtherVideos(componentInChildren);
-				componentInChildren.VideoPlayer.Play(false, componentInChildren.VideoPlayer.GetCurrentPosition());
+				this.PauseOtherVideos(video);
+				video.VideoPlayer.Play(false, video.VideoPlayer.GetCurrentPosition());
 			}
 			else if (status == VideoPlayerHelper.MediaState.REACHED_END)
 			{
-				this.PauseOtherVideos(componentInChildren);
-				componentInChildren.VideoPlayer.Play(false, 0f);
+				this.PauseOtherVideos(video);
+				video.VideoPlayer.Play(false, 0f);
 			}
 		}
 		this.mHasBeenFound = true;
@@ -90,16 +90,16 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 
 	private void OnTrackingLost()
 	{
-		Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
-		Collider[] componentsInChildren2 = base.GetComponentsInChildren<Collider>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Renderer[] renderers = base.GetComponentsInChildren<Renderer>();
+		Collider[] colliders = base.GetComponentsInChildren<Collider>();
+		for (int i = 0; i < renderers.Length; i++)
 		{
-			Renderer renderer = componentsInChildren[i];
+			Renderer renderer = renderers[i];
 			renderer.enabled = false;
 		}
-		for (int j = 0; j < componentsInChildren2.Length; j++)
+		for (int j = 0; j < colliders.Length; j++)
 		{
-			Collider collider = componentsInChildren2[j];
+			Collider collider = colliders[j];
 			collider.enabled = false;
 		}
 		Debug.Log("Trackable " + this.mTrackableBehaviour.TrackableName + " lost");
@@ -109,13 +109,13 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 
 	private void PauseOtherVideos(VideoPlayerGlobal currentVideo)
 	{
-		VideoPlayerGlobal[] array = (VideoPlayerGlobal[])UnityEngine.Object.FindObjectsOfType(typeof(VideoPlayerGlobal));
-		for (int i = 0; i < array.Length; i++)
+		VideoPlayerGlobal[] videos = (VideoPlayerGlobal[])UnityEngine.Object.FindObjectsOfType(typeof(VideoPlayerGlobal));
+		for (int i = 0; i < videos.Length; i++)
 		{
-			VideoPlayerGlobal videoPlaybackBehaviour = array[i];
-			if (videoPlaybackBehaviour != currentVideo && videoPlaybackBehaviour.CurrentState == VideoPlayerHelper.MediaState.PLAYING)
+			VideoPlayerGlobal video = videos[i];
+			if (video != currentVideo && video.CurrentState == VideoPlayerHelper.MediaState.PLAYING)
 			{
-				videoPlaybackBehaviour.VideoPlayer.Pause();
+				video.VideoPlayer.Pause();
 			}
 		}
 	}
