@@ -33,11 +33,11 @@ public class TempTarget : MonoBehaviour
 			Debug.Log("input param incorrect values");
 			return;
 		}
-		string text = "http://192.168.1.108/unityData/DorretecShowcase/AR/ClientCatalogue/ShowCase/TargetAdmin/" + inputparam;
-		Debug.Log("targetUrl" + text);
+		string targetUrl = "http://192.168.1.108/unityData/DorretecShowcase/AR/ClientCatalogue/ShowCase/TargetAdmin/" + inputparam;
+		Debug.Log("targetUrl" + targetUrl);
 		if (!this.mIsJSONRequested)
 		{
-			this.mJsonTargetInfo = new WWW(text);
+			this.mJsonTargetInfo = new WWW(targetUrl);
 			this.mIsJSONRequested = true;
 		}
 		if ((double)this.mJsonTargetInfo.progress >= 1.0)
@@ -45,9 +45,9 @@ public class TempTarget : MonoBehaviour
 			Debug.Log("URL :- " + this.mJsonTargetInfo.url);
 			if (this.mJsonTargetInfo.error == null)
 			{
-				JSON jSON = new JSON();
-				jSON.serialized = this.mJsonTargetInfo.text;
-				TargetARParser targetARParser = (TargetARParser)jSON.ToJSON("targetDetails");
+				JSON json = new JSON();
+				json.serialized = this.mJsonTargetInfo.text;
+				TargetARParser targetARParser = (TargetARParser)json.ToJSON("targetDetails");
 				CloudTargetClass.getInstance().setARType(targetARParser.getArType());
 				CloudTargetClass.getInstance().setTargetName(targetARParser.getTargetName());
 				Debug.Log("Data:- " + this.mJsonTargetInfo.text);
