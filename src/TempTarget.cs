@@ -40,7 +40,7 @@ public class TempTarget : MonoBehaviour
 			this.mJsonTargetInfo = new WWW(targetUrl);
 			this.mIsJSONRequested = true;
 		}
-		if ((double)this.mJsonTargetInfo.progress >= 1.0)
+		if (this.mJsonTargetInfo.progress >= 1.0)
 		{
 			Debug.Log("URL :- " + this.mJsonTargetInfo.url);
 			if (this.mJsonTargetInfo.error == null)
