@@ -8,10 +8,6 @@ public class TempTarget : MonoBehaviour
 
 	private bool mIsJSONRequested;
 
-	public TempTarget()
-	{
-	}
-
 	private void Start()
 	{
 		this.mIsJSONRequested = false;

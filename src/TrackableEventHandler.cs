@@ -11,10 +11,6 @@ public class TrackableEventHandler : MonoBehaviour, ITrackableEventHandler
 
 	private float mSecondsSinceLost;
 
-	public TrackableEventHandler()
-	{
-	}
-
 	private void Start()
 	{
 		this.mTrackableBehaviour = base.GetComponent<TrackableBehaviour>();
