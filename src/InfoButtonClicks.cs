@@ -52,8 +52,8 @@ public class InfoButtonClicks : MonoBehaviour {
 			case ButtonClicked.ShareXploar:
 					// AndroidMapInterface must be present on objectHavingScript, or this throws on
 					// click.
-					AndroidMapInterface OBJ = objectHavingScript.GetComponent<AndroidMapInterface>();
-					OBJ.CallSocialShareAdvanced("Experience augmented reality with XPLOAR.","Share XPLOAR Augmented Reality","http://onelink.to/example","http://demos.example/Showcase/AR/XPLOAR/Default/ImageFiles/video.png");
+					AndroidMapInterface androidInterface = objectHavingScript.GetComponent<AndroidMapInterface>();
+					androidInterface.CallSocialShareAdvanced("Experience augmented reality with XPLOAR.","Share XPLOAR Augmented Reality","http://onelink.to/example","http://demos.example/Showcase/AR/XPLOAR/Default/ImageFiles/video.png");
 					break;
 			// ShareVideoButton, FaceBookTwitterButton and TwitterButton fall here and do nothing.
 			default: break;
