@@ -14,13 +14,13 @@ public class ObbComparison: Comparer<WordResult>
 		
 		// This is the midpoint of both centres. If it falls inside y's vertical span, the two
 		// words count as one line.
-		var xCenter = (xBox.Center + yBox.Center) * 0.5f;
+		var midpoint = (xBox.Center + yBox.Center) * 0.5f;
 		
 		var yMax = yBox.Center + yBox.HalfExtents;
 		var yMin = yBox.Center - yBox.HalfExtents;
 		
 		// Same line split into left and right
-		if (xCenter.y < yMax.y && xCenter.y > yMin.y)
+		if (midpoint.y < yMax.y && midpoint.y > yMin.y)
 			return CompareX (xBox, yBox);
 		
 		return CompareY (xBox, yBox);
