@@ -35,10 +35,10 @@ public class AndroidBridge : MonoBehaviour
 				return;
 			}
 			
-			using (AndroidJavaClass _class = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
-			using (AndroidJavaObject act = _class.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				act.Call("showMessage", defaultTxt);
+				activity.Call("showMessage", defaultTxt);
 			}
 		}
 		
@@ -58,10 +58,10 @@ public class AndroidBridge : MonoBehaviour
 	            imgPath = img;
 	        }
 	
-			using (AndroidJavaClass _class = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
-			using (AndroidJavaObject act = _class.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				act.Call("SocialMessageAdvanced", defaultTxt, subject, url, imgPath);
+				activity.Call("SocialMessageAdvanced", defaultTxt, subject, url, imgPath);
 			}
 		}
 
