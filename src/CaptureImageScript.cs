@@ -173,11 +173,7 @@ public class CaptureImageScript : MonoBehaviour, ITrackableEventHandler
 		}
     }
 
-	#if UNITY_ANDROID || UNITY_IPHONE && !UNITY_EDITOR
 	private void ChangeSonaImage(Vector3 screenPoint)
-	#else
-	private void ChangeSonaImage(Vector3 screenPoint)
-	#endif
     {
 		Ray newRay = Camera.main.ScreenPointToRay(screenPoint);
         RaycastHit hit = new RaycastHit();
